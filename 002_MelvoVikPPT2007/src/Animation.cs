@@ -123,7 +123,7 @@ namespace MelvoVik.PPT2007
 
 			switch (_op)
 			{
-				case CheckOperation.EqualsTo:
+				case CheckOperation.Equal:
 					// A missing answer is reported as a difference, with "있음" for this side and
 					// "없음" for the answer, rather than as an error.
 					if (_value == null)
@@ -151,7 +151,7 @@ namespace MelvoVik.PPT2007
 					return lst;
 
 				default:
-					// Only EqualsTo is supported. Any other operator throws.
+					// Only Equal is supported. Any other operator throws.
 					throw new CheckErrorException(_op);
 			}
 		}

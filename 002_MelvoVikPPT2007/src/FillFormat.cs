@@ -73,7 +73,7 @@ namespace MelvoVik.PPT2007
             IFillFormat ff = _value as IFillFormat;
             switch (_op)
             {
-                case CheckOperation.Equals:
+                case CheckOperation.Equal:
                     // A missing answer value counts as a failed check ("present" against
                     // "absent"), not as an error.
                     if (_value == null) return cr.Add("채우기 서식", "있음", "없음", "비교 대상이 없습니다.", false);
@@ -103,15 +103,15 @@ namespace MelvoVik.PPT2007
                             break;
                     }
                     break;
-                case CheckOperation.Contains:
-                    // Contains never fails on a missing or wrongly typed value, and for a real
+                case CheckOperation.NotEqual:
+                    // NotEqual never fails on a missing or wrongly typed value, and for a real
                     // fill value it adds no entries, so cr stays empty.
                     if (_value == null) return CheckList.True;
                     if (ff == null) return CheckList.True;
                     break;
 
                 default:
-                    // Only Equals and Contains are supported. Any other operation throws.
+                    // Only Equal and NotEqual are supported. Any other operation throws.
                     throw new CheckErrorException(_op);
             }
 

@@ -50,7 +50,7 @@ namespace MelvoVik.PPT2007
     }
 
     /// <summary>
-    /// Only eq is supported; any other operation throws CheckErrorException. A null value and a
+    /// Only Equal is supported; any other operation throws CheckErrorException. A null value and a
     /// value that is not an IFont are both reported as errors, not thrown.
     /// </summary>
     public CheckList Check(CheckOperation _op, object _value)
@@ -60,7 +60,7 @@ namespace MelvoVik.PPT2007
 
       switch (_op)
       {
-        case CheckOperation.eq:
+        case CheckOperation.Equal:
           if (_value == null) return l.AddError("글꼴", "있음", "없음", "비교 대상이 없습니다.");
           if (cf == null) return l.AddError("글꼴", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
 

@@ -43,8 +43,8 @@ namespace MelvoVik.PPT2007
     }
 
     /// <summary>
-    /// For eq, a type mismatch returns at once, and "선 없음" skips every other comparison. For ne, a
-    /// null or non-line value counts as true.
+    /// For Equal, a type mismatch returns at once, and "선 없음" skips every other comparison. For
+    /// NotEqual, a null or non-line value counts as true.
     /// </summary>
     public CheckList Check(CheckOperation _op, object _value)
     {
@@ -53,7 +53,7 @@ namespace MelvoVik.PPT2007
 
       switch (_op)
       {
-        case CheckOperation.eq:
+        case CheckOperation.Equal:
           // Unlike the type-mismatch case, a missing comparison target is added as an ordinary
           // difference, not as an error.
           if (_value == null) return l.Add("선/테두리", "있음", "없음", "비교 대상이 없습니다.");
@@ -81,7 +81,7 @@ namespace MelvoVik.PPT2007
           if (EndArrowType != v.EndArrowType) l.Add("끝 화살표 종류", EndArrowType, v.EndArrowType, "정답과 다릅니다.");
           if (EndArrowSize != v.EndArrowSize) l.Add("끝 화살표 크기", EndArrowSize, v.EndArrowSize, "정답과 다릅니다.");
           break;
-        case CheckOperation.ne:
+        case CheckOperation.NotEqual:
           if (_value == null) return CheckList.True;
           if (v == null) return CheckList.True;
           break;
@@ -143,7 +143,7 @@ namespace MelvoVik.PPT2007
       {
         if (Reference == null) return GetProperty("Weight") as string;
 
-        // Hidden and automatic lines report null for all detail properties. That keeps eq from
+        // Hidden and automatic lines report null for all detail properties. That keeps Equal from
         // flagging values PowerPoint still holds but does not draw.
         if (Type == "선 없음" || Type == "자동") return null;
         // The weight is turned into text such as "1.5 pt", so comparisons are exact string

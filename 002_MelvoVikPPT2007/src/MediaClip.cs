@@ -49,7 +49,7 @@ namespace MelvoVik.PPT2007
             MediaClip t = _value as MediaClip;
             switch (_op)
             {
-                case CheckOperation.Match:
+                case CheckOperation.Equal:
                     // A missing answer is reported as a single mismatch, and no other setting is
                     // compared.
                     if (_value == null)
@@ -72,7 +72,7 @@ namespace MelvoVik.PPT2007
                     break;
 
                 default:
-                    // Match is the only supported operation, and any other operation throws.
+                    // Equal is the only supported operation, and any other operation throws.
                     throw new CheckErrorException(_op);
             }
             return s;

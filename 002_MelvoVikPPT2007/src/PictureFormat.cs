@@ -91,7 +91,7 @@ namespace MelvoVik.PPT2007
 
 			switch (_op)
 			{
-				case CheckModel.CheckOperation.EqualTo:
+				case CheckModel.CheckOperation.Equal:
 					// A missing picture is reported as "있음" against "없음".
 					if (_value == null) return Result.Add("그림 서식", "있음", "없음", "정답과 다릅니다.", false);
 					if (Value == null) return Result.AddError("그림 서식", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");

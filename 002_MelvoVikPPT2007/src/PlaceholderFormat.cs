@@ -94,8 +94,8 @@ namespace MelvoVik.PPT2007
 
 			switch (_op)
 			{
-				case CheckModel.CheckOperation.EqualTo:
-					// An EqualTo check with no submitted placeholder fails as an ordinary wrong
+				case CheckModel.CheckOperation.Equal:
+					// An Equal check with no submitted placeholder fails as an ordinary wrong
 					// answer, reporting the expected type against "없음".
 					if (_value == null) return Result.Add("개체 틀", Type, "없음", "정답과 다릅니다.", false);
 					// A non-null value of another class is recorded as an error rather than a
@@ -106,8 +106,8 @@ namespace MelvoVik.PPT2007
 
 
 					break;
-				case CheckModel.CheckOperation.NotEqualTo:
-					// For NotEqualTo, a missing placeholder satisfies the check at once.
+				case CheckModel.CheckOperation.NotEqual:
+					// For NotEqual, a missing placeholder satisfies the check at once.
 					if (_value == null) return CheckModel.CheckList.True;
 					if (Value == null) return Result.AddError("개체 틀", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
 					if (Type == Value.Type) Result.Add("개체 틀", Type, Value.Type, "정답과 다르지 않습니다.", false);

@@ -76,7 +76,7 @@ namespace MelvoVik.PPT2007
 
             switch (_op)
             {
-                case CheckModel.CheckOperation.NotNull:
+                case CheckModel.CheckOperation.Equal:
                     {
                         if (_value == null)
                             return info.Add("그림자 서식", "있음", "없음", 
@@ -117,9 +117,9 @@ namespace MelvoVik.PPT2007
                     }
                     break;
 
-                case CheckModel.CheckOperation.NotEmpty:
+                case CheckModel.CheckOperation.NotEqual:
                     {
-                        // For NotEmpty, a missing or mismatched-type value counts as a pass rather
+                        // For NotEqual, a missing or mismatched-type value counts as a pass rather
                         // than an error.
                         if (_value == null)
                             return CheckModel.CheckList.True;
@@ -130,7 +130,7 @@ namespace MelvoVik.PPT2007
                     break;
 
                 default:
-                    // Only NotNull and NotEmpty are supported; any other operation is a usage
+                    // Only Equal and NotEqual are supported; any other operation is a usage
                     // error.
                     throw new CheckModel.CheckErrorException(_op);
             }

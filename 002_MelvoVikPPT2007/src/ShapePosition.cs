@@ -64,7 +64,7 @@ namespace MelvoVik.PPT2007 {
 
             switch (_op) {
                 // ==
-                case CheckOperation.EqualTo: {
+                case CheckOperation.Equal: {
                         // A null value means the answer has no shape position, so it is reported
                         // as a wrong answer rather than as an error.
                         if (_value == null) { return list.Add("도형 위치", "있음", "없음", "정답과 다릅니다.", false); }

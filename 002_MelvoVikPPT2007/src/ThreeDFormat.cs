@@ -55,7 +55,7 @@ namespace MelvoVik.PPT2007
 
 			switch(_op)
 			{
-				case CheckModel.CheckOperation.IsSame:
+				case CheckModel.CheckOperation.Equal:
 					if (_value == null) return r.Add("3차원 서식", "있음", "없음", "비교 대상이 없습니다.", false);
 					// A non-null value of another type is reported as an error, not as a mismatch.
 					if (value == null) return r.AddError("3차원 서식", this.GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
@@ -90,7 +90,7 @@ namespace MelvoVik.PPT2007
 					}
 					if (this.ProjectText != value.ProjectText) r.Add("텍스트 3차원 회전 안 함", this.ProjectText, value.ProjectText, "정답과 다릅니다.", false);
 					break;
-				case CheckModel.CheckOperation.Validation:
+				case CheckModel.CheckOperation.NotEqual:
 					if (_value == null) return CheckModel.CheckList.True;
 					if (value == null) return CheckModel.CheckList.True;
 					break;

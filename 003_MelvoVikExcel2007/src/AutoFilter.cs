@@ -64,7 +64,7 @@ namespace MelvoVik.Excel2007
             AutoFilter answer = _value as AutoFilter;
             switch (_op)
             {
-                case CheckModel.CheckOperation.Property:
+                case CheckModel.CheckOperation.Equal:
                     {
                         // A missing answer yields one "없음" entry. A different type is recorded as
                         // an error instead of being compared.
@@ -80,7 +80,7 @@ namespace MelvoVik.Excel2007
                             // different ranges.
                             if (Range != answer.Range)
                                 output.Add("자동 필터 범위", Range, answer.Range, "정답과 다릅니다.");
-                            // Only the Property operation leads to the final return. Any other
+                            // Only the Equal operation leads to the final return. Any other
                             // operation throws from default.
                             break;
                         }

@@ -32,14 +32,14 @@ namespace MelvoVik.Excel2007 {
 			}
 		}
 		/// <summary>
-		/// Only 비교 is supported; text, auto size and visibility differences are all collected
+		/// Only Equal is supported; text, auto size and visibility differences are all collected
 		/// rather than stopping at the first.
 		/// </summary>
 		public CheckList Check(CheckOperation _op, object _value) {
 			CheckList csRet = new CheckList("메모");
 			Comment comment = _value as Comment;
 			switch (_op) {
-			case CheckOperation.비교:
+			case CheckOperation.Equal:
 				if (_value == null) return csRet.AddError("메모", "있음", "없음", "비교 대상이 없습니다.");
 				else if (comment == null) return csRet.AddError("메모", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
 

@@ -29,7 +29,7 @@ namespace MelvoVik.Excel2007 {
 			CheckList csRet = new CheckList(null);
 			IFillFormat fill = _value as IFillFormat;
 			switch (_op) {
-			case CheckOperation.비교:
+			case CheckOperation.Equal:
 				// A missing target is added as a plain entry here, while a wrong type goes through
 				// AddError.
 				if (_value == null) return csRet.Add("채우기 서식", "있음", "없음", "비교 대상이 없습니다.");
@@ -53,9 +53,9 @@ namespace MelvoVik.Excel2007 {
 					break;
 				}
 				break;
-			// 값확인 with no answer, or an answer that is not an IFillFormat, passes; otherwise it
+			// NotEqual with no answer, or an answer that is not an IFillFormat, passes; otherwise it
 			// returns an empty list with no checks.
-			case CheckOperation.값확인:
+			case CheckOperation.NotEqual:
 				if (_value == null) {
 					return CheckList.True;	// 표준 정답이 없으면 검사하지 않고 정상.
 				}

@@ -61,20 +61,20 @@ namespace MelvoVik.Excel2007
             Gradient _answer = _value as Gradient;
             switch (_op)
             {
-                case CheckOperation.Equals:
+                case CheckOperation.Equal:
                     // A null answer and an answer of the wrong type are reported as errors rather
                     // than thrown.
                     if (_value == null) { return _ret.AddError("그라데이션", "있음", "없음", "비교 대상이 없습니다."); }
                     if (_answer == null) { return _ret.AddError("그라데이션", this.GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다."); }
                     // The shared colour check labels its entry "색"; renaming keeps the two colours
                     // apart in the report.
-                    _ret.Add(Color1.Check(CheckOperation.Equals, _answer.Color1).ReplaceName("색", "색 1"));
-                    _ret.Add(Color2.Check(CheckOperation.Equals, _answer.Color2).ReplaceName("색", "색 2"));
+                    _ret.Add(Color1.Check(CheckOperation.Equal, _answer.Color1).ReplaceName("색", "색 1"));
+                    _ret.Add(Color2.Check(CheckOperation.Equal, _answer.Color2).ReplaceName("색", "색 2"));
                     if (this.Style != _answer.Style)
                         _ret.Add("음영 스타일", this.Style, _answer.Style, "정답과 다릅니다.", false);
                     break;
                 default:
-                    // Only Equals is supported; any other operation throws.
+                    // Only Equal is supported; any other operation throws.
                     throw new CheckErrorException(_op);
             }
             return _ret;

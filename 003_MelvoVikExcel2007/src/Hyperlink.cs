@@ -67,7 +67,7 @@ namespace MelvoVik.Excel2007
 
             switch (_op)
             {
-                case CheckModel.CheckOperation.Compare:
+                case CheckModel.CheckOperation.Equal:
                     // A missing answer-key value counts as a failed check, not as an error.
                     if (_value == null) return list.Add("하이퍼링크", "있음", "없음", "비교 대상이 없습니다.", false);
                     // A value of another type is reported as an error instead of a mismatch.
@@ -79,7 +79,7 @@ namespace MelvoVik.Excel2007
                     break;
 
                 default:
-                    // Compare is the only operation this element supports.
+                    // Equal is the only operation this element supports.
                     throw new CheckErrorException(_op);
             }
             return list;

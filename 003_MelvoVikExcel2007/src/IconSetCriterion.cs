@@ -68,22 +68,22 @@ namespace MelvoVik.Excel2007
                     list.Add(MelvoVik.CheckModel.BaseAction.Check("값", MelvoVik.CheckModel.CheckOperation.Equal, this.Value, value.Value));
                     break;
 
-                case MelvoVik.CheckModel.CheckOperation.Different:
+                case MelvoVik.CheckModel.CheckOperation.NotEqual:
                     if (_value == null)
                         return list.AddError(this.Name, "있음", "없음", "비교 대상이 없습니다.");
 
                     if (value == null)
                         return list.AddError(this.Name, this.GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
 
-                    // In Different mode, an equal Type is the error; the message says the value is
+                    // In NotEqual mode, an equal Type is the error; the message says the value is
                     // not different from the answer.
                     if (this.Type == value.Type) list.Add("종류", this.Type, value.Type, "정답과 다르지 않습니다.", false);
-                    list.Add(MelvoVik.CheckModel.BaseAction.Check("연산자", MelvoVik.CheckModel.CheckOperation.Different, this.Operator, value.Operator));
-                    list.Add(MelvoVik.CheckModel.BaseAction.Check("값", MelvoVik.CheckModel.CheckOperation.Different, this.Value, value.Value));
+                    list.Add(MelvoVik.CheckModel.BaseAction.Check("연산자", MelvoVik.CheckModel.CheckOperation.NotEqual, this.Operator, value.Operator));
+                    list.Add(MelvoVik.CheckModel.BaseAction.Check("값", MelvoVik.CheckModel.CheckOperation.NotEqual, this.Value, value.Value));
                     break;
 
                 default:
-                    // Only Equal and Different are supported; any other operation throws instead
+                    // Only Equal and NotEqual are supported; any other operation throws instead
                     // of returning an empty list.
                     throw new MelvoVik.CheckModel.CheckErrorException(_op);
             }

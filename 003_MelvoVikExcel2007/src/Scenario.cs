@@ -65,7 +65,7 @@ namespace MelvoVik.Excel2007
             Scenario answer = _value as Scenario;
             switch (_op)
             {
-                case CheckModel.CheckOperation.Property:
+                case CheckModel.CheckOperation.Equal:
                     {
                         // A missing answer yields one "없음" entry and no property comparisons.
                         if (_value == null)
@@ -98,7 +98,7 @@ namespace MelvoVik.Excel2007
                                         output.Add(string.Format("{0}번째 변경 값", i + 1), arr[i], ans[i], "정답과 다릅니다.");
                                 }
                             }
-                            // Only the Property operation reaches the final return. Every other
+                            // Only the Equal operation reaches the final return. Every other
                             // operation falls through to default and throws.
                             break;
                         }

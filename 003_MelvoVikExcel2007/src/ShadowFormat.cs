@@ -49,7 +49,7 @@ namespace MelvoVik.Excel2007
         public override void Deserialized() { }
 
         /// <summary>
-        /// In Answer mode this object is the answer and _value the user's shadow. In User mode any
+        /// In Equal mode this object is the answer and _value the user's shadow. In NotEqual mode any
         /// value passes.
         /// </summary>
         public CheckList Check(CheckOperation _op, object _value)
@@ -59,7 +59,7 @@ namespace MelvoVik.Excel2007
             IShadowFormat shadow = _value as IShadowFormat;
 
             switch(_op) {
-            case CheckOperation.Answer:
+            case CheckOperation.Equal:
                 if(_value == null) return result.Add("그림자 서식", "있음", "없음", "비교 대상이 없습니다.");
 
                 if(shadow == null) return result.AddError("그림자 서식", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
@@ -82,7 +82,7 @@ namespace MelvoVik.Excel2007
 
                 break;
 
-            case CheckOperation.User:
+            case CheckOperation.NotEqual:
                 if(_value == null) return CheckList.True;
 
                 if(shadow == null) return CheckList.True;

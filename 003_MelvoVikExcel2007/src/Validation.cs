@@ -57,9 +57,9 @@ namespace MelvoVik.Excel2007 {
 
             Validation _item = _value as Validation;
 
-            // Only Same is supported; any other operation throws.
+            // Only Equal is supported; any other operation throws.
             switch (_op) {
-                case CheckOperation.Same:
+                case CheckOperation.Equal:
                     // A missing answer is reported as a difference, while an answer of another
                     // type is reported as an error.
                     if (_value == null) return _list.Add("유효성 검사 규칙", "있음", "없음", "비교 대상이 없습니다.");

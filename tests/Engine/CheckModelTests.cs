@@ -43,8 +43,8 @@ namespace Tests.Engine
             var cell = JsonConvert.DeserializeObject<string>(_params);
             var user = Document[cell];
             var rules = ActionData.ListFromJSON(_data).ToArray();
-            CheckList list;
-            var ok = BaseAction.Check(cell, new Cell { Value = answer }, new Cell { Value = user }, rules, out list);
+            CheckList list = null;
+            var ok = BaseAction.Check(cell, new Cell { Value = answer }, new Cell { Value = user }, rules, ref list);
             _json = ok ? "" : JsonConvert.SerializeObject(list);
             return ok;
         }

@@ -16,12 +16,12 @@ namespace Tests.Engine
                 new ActionData("Value", CheckOperation.Equal, "{ans}") { SubAction = new System.Collections.Generic.List<ActionData>() },
                 new ActionData("Size", CheckOperation.GreaterEqual, 10L, "too small") { SubAction = new System.Collections.Generic.List<ActionData>() },
             };
-            CheckList list;
+            CheckList list = null;
 
-            Assert.True(BaseAction.Check("A1", new Cell { Value = "x", Size = 1 }, new Cell { Value = "x", Size = 12 }, rules, out list));
+            Assert.True(BaseAction.Check("A1", new Cell { Value = "x", Size = 1 }, new Cell { Value = "x", Size = 12 }, rules, ref list));
             Assert.False(list.HasResult);
 
-            Assert.False(BaseAction.Check("A1", new Cell { Value = "x", Size = 1 }, new Cell { Value = "x", Size = 3 }, rules, out list));
+            Assert.False(BaseAction.Check("A1", new Cell { Value = "x", Size = 1 }, new Cell { Value = "x", Size = 3 }, rules, ref list));
             var item = list.Results.Single();
             Assert.Equal("Size", item.Name);
             Assert.Equal("too small", item.Reason);
@@ -31,9 +31,9 @@ namespace Tests.Engine
         public void RuleOnMissingPropertyIsSkipped()
         {
             var rules = new[] { new ActionData("Colour", CheckOperation.Equal, "{ans}") };
-            CheckList list;
+            CheckList list = null;
 
-            Assert.True(BaseAction.Check("A1", new Cell { Value = "x" }, new Cell { Value = "y" }, rules, out list));
+            Assert.True(BaseAction.Check("A1", new Cell { Value = "x" }, new Cell { Value = "y" }, rules, ref list));
             Assert.False(list.HasResult);
         }
 

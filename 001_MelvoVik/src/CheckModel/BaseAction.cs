@@ -25,7 +25,7 @@ namespace MelvoVik.CheckModel
         /// <param name="_data">정답 규칙</param>
         /// <param name="_result">결과</param>
         /// <returns>일치 여부</returns>
-        public static bool Check(string _name, object _source, object _target, ActionData[] _data, out CheckList _result)
+        public static bool Check(string _name, object _source, object _target, ActionData[] _data, ref CheckList _result)
         {
             // Runs every rule in _data against the same-named property of _source and _target and
             // collects the outcome in one list named _name. It returns false if any leaf rule or
@@ -101,7 +101,7 @@ namespace MelvoVik.CheckModel
                             CheckList subList = null;
                             // Recurses with the display name as the child list name. The child
                             // list is attached even when it is empty.
-                            var success = Check(name, source, target, data.SubAction.ToArray(), out subList);
+                            var success = Check(name, source, target, data.SubAction.ToArray(), ref subList);
 
                             // &= keeps ret false once any nested check has failed.
                             ret &= success;

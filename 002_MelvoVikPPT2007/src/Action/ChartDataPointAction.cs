@@ -347,7 +347,7 @@ namespace MelvoVik.PPT2007.Action
                                 , seriesPoint
                                 , target
                                 , dataList
-                                , out pointResult);
+                                , ref pointResult);
 
                             // Uses &= rather than returning early, so every point is compared and
                             // reported even after a failure.
@@ -387,7 +387,7 @@ namespace MelvoVik.PPT2007.Action
                                 , seriesPoint
                                 , target
                                 , dataList
-                                , out pointResult);
+                                , ref pointResult);
 
                             pass &= chk;
 

@@ -254,7 +254,7 @@ namespace MelvoVik.PPT2007.Action
 
                         CheckList seriesResult = null;
 
-                        bool chk = BaseAction.Check(_seriesName, answer, target, dataList, out seriesResult);
+                        bool chk = BaseAction.Check(_seriesName, answer, target, dataList, ref seriesResult);
                         // Keeps comparing after a failure so every series appears in the result.
                         pass &= chk;
                         result.AddChild(seriesResult);
@@ -283,7 +283,7 @@ namespace MelvoVik.PPT2007.Action
                             );
 
                         CheckList seriesResult = null;
-                        bool chk = BaseAction.Check(target.Name, answer, target, dataList, out seriesResult);
+                        bool chk = BaseAction.Check(target.Name, answer, target, dataList, ref seriesResult);
                         pass &= chk;
                         result.AddChild(seriesResult);
                     }

@@ -101,7 +101,7 @@ namespace MelvoVik.PPT2007.Action
             if(data == null || data.Length == 0)
             {
                 // 파라미터에 프로퍼티가 정의되어 있지 않으면 하이퍼링크가 있는지만 체크한다.
-                check_result = answer.Check(CheckOperation.IsSameAsset, mine);
+                check_result = answer.Check(CheckOperation.Equal, mine);
                 result = !check_result.HasResult;
             }
             else result = BaseAction.Check(name, answer, mine, data, ref check_result);

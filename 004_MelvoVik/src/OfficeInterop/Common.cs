@@ -11,7 +11,7 @@ namespace MelvoVik.OfficeInterop
         /// <param name="_block">속성을 반환하는 식을 포함하는 코드 블록</param>
         /// <param name="_valueOnException">NullReferenceException 및 NotImplementedException 발생 시 반환할 값</param>
         /// <returns>_block 종료 시 반환하는 값 또는 _valueOnException 값</returns>
-        public static object GetCOMProperty(ReturnCodeBlock _block, object _valueOnException)
+        public static dynamic GetCOMProperty(ReturnCodeBlock _block, object _valueOnException = null)
         {
             // Callers pass a lambda so the property read happens inside this try block, where the
             // exceptions listed below turn into the fallback value.

@@ -155,8 +155,8 @@ namespace MelvoVik.OfficeInterop
 
             switch (_op)
             {
-                case CheckOperation.Equals:
-                    // For Equals, a missing submission is a failed check with expected "있음" and
+                case CheckOperation.Equal:
+                    // For Equal, a missing submission is a failed check with expected "있음" and
                     // actual "없음". It is not treated as an error.
                     if (_value == null) return checks.Add("부드러운 가장자리", "있음", "없음", "비교 대상이 없습니다.", false);
                     // A value that does not implement ISoftEdgeFormat is reported as an error with
@@ -168,18 +168,18 @@ namespace MelvoVik.OfficeInterop
                     if (this.Type != value.Type) return checks.Add("부드러운 가장자리", this.Type, value.Type, "정답과 다릅니다.", false);
                     break;
 
-                case CheckOperation.NotEquals:
-                    // For NotEquals, a missing or differently typed value counts as a pass,
+                case CheckOperation.NotEqual:
+                    // For NotEqual, a missing or differently typed value counts as a pass,
                     // because it cannot be equal to this setting.
                     if (_value == null) return CheckList.True;
                     if (value == null) return CheckList.True;
-                    // Here the check fails when the types match, because NotEquals expects them to
+                    // Here the check fails when the types match, because NotEqual expects them to
                     // differ.
                     if (this.Type == value.Type) return checks.Add("부드러운 가장자리", this.Type, value.Type, "정답과 다르지 않습니다.", false);
                     break;
 
                 default:
-                    // Only Equals and NotEquals are supported. Any other operation throws.
+                    // Only Equal and NotEqual are supported. Any other operation throws.
                     throw new CheckErrorException(_op);
             }
 

@@ -103,8 +103,8 @@ namespace MelvoVik.OfficeInterop
         #endregion
         #region ICheckElement 구현
         /// <summary>
-        /// StrictEqual compares the fill type first and then only the details that belong to that
-        /// type. Equal passes when the value is null or is not an IFillFormat, and otherwise
+        /// Equal compares the fill type first and then only the details that belong to that
+        /// type. NotEqual passes when the value is null or is not an IFillFormat, and otherwise
         /// returns an empty list. Any other operation throws.
         /// </summary>
         public CheckList Check(CheckOperation _op, object _value)
@@ -113,7 +113,7 @@ namespace MelvoVik.OfficeInterop
             IFillFormat target = _value as IFillFormat;
             switch (_op)
             {
-                case CheckOperation.StrictEqual:
+                case CheckOperation.Equal:
                     if (_value == null) return _list.Add("채우기 서식", "있음", "없음", "비교 대상이 없습니다.", false);
                     // The value exists but is not a fill format. This is recorded as an error
                     // rather than as a failed comparison.
@@ -141,8 +141,8 @@ namespace MelvoVik.OfficeInterop
                         default: break;
                     }
                     break;
-                case CheckOperation.Equal:
-                    // Under Equal, a missing value or one of another type counts as a match.
+                case CheckOperation.NotEqual:
+                    // Under NotEqual, a missing value or one of another type passes.
                     if (_value == null) return CheckList.True;
                     if (target == null) return CheckList.True;
                     break;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Office = Microsoft.Office.Core;
-using Microsoft.Office.Interop.Word;
 using Newtonsoft.Json;
 using System.Drawing;
 using MelvoVik.CheckModel;
@@ -130,9 +129,9 @@ namespace MelvoVik.OfficeInterop
             var r = new MelvoVik.CheckModel.CheckList("글꼴");
             switch (_op)
             {
-                // None is the only supported operation. Any other value throws
+                // Equal is the only supported operation. Any other value throws
                 // CheckErrorException.
-                case CheckModel.CheckOperation.None:
+                case CheckModel.CheckOperation.Equal:
                     {
                         // A missing answer and an answer of the wrong type are reported as
                         // separate errors, so the message can tell the two cases apart.

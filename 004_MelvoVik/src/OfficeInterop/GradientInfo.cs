@@ -51,14 +51,14 @@ namespace MelvoVik.OfficeInterop
             {
                 // Only presence and type are compared; Color and From are not checked, so two
                 // different gradients still pass.
-                case CheckOperation.Simple:
+                case CheckOperation.Equal:
                     if (_value == null)
                         return r.Add("그라데이션", "있음", "없음", "비교 대상이 없습니다.");
                     else if (other == null)
                         return r.Add("그라데이션", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
                     break;
-                // Contrary adds no result, so a gradient is never reported as too similar.
-                case CheckOperation.Contrary:
+                // NotEqual adds no result, so a gradient is never reported as too similar.
+                case CheckOperation.NotEqual:
                     break;
                 default:
                     throw new CheckErrorException(_op);

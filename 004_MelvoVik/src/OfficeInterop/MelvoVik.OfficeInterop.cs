@@ -145,4 +145,151 @@ namespace MelvoVik.OfficeInterop
 
         bool? ProjectText { get; }
     }
+
+    /// <summary>
+    /// Font settings as display strings and wrappers, shared by the 004 wrapper of Font2 and the
+    /// fonts of the two graders.
+    /// </summary>
+    public interface IFont : IDisposable
+    {
+        FontName Name { get; }
+
+        FontSize Size { get; }
+
+        Color Color { get; }
+
+        string FontStyle { get; }
+
+        bool? Bold { get; }
+
+        bool? Italic { get; }
+
+        string Underline { get; }
+
+        Color UnderlineColor { get; }
+
+        bool? StrikeThrough { get; }
+
+        bool? DoubleStrikeThrough { get; }
+
+        bool? Superscript { get; }
+
+        bool? Subscript { get; }
+
+        int? BaselineOffset { get; }
+
+        bool? Smallcaps { get; }
+
+        bool? Allcaps { get; }
+
+        bool? HeightEqualize { get; }
+
+        string Spacing { get; }
+
+        double? Kerning { get; }
+
+        IFillFormat FillFormat { get; }
+
+        ILineFormat LineFormat { get; }
+
+        IShadowFormat ShadowFormat { get; }
+
+        IGlowFormat GlowFormat { get; }
+
+        IReflectionFormat Reflection { get; }
+
+        ISoftEdgeFormat SoftEdge { get; }
+
+        string WordArt { get; }
+    }
+
+    public interface IFillFormat : IDisposable
+    {
+        string Type { get; }
+
+        SolidColorInfo SolidColor { get; }
+
+        GradientInfo Gradient { get; }
+
+        TextureInfo Texture { get; }
+
+        bool RotateWithObject { get; }
+    }
+
+    public interface ILineFormat : IDisposable
+    {
+        string Type { get; }
+
+        SolidColorInfo SolidColor { get; }
+
+        string Weight { get; }
+
+        string LineStyle { get; }
+
+        string DashStyle { get; }
+
+        string BeginArrowType { get; }
+
+        string BeginArrowSize { get; }
+
+        string EndArrowType { get; }
+
+        string EndArrowSize { get; }
+    }
+
+    public interface IGlowFormat : IDisposable
+    {
+        string Style { get; }
+
+        Color Color { get; }
+
+        string Radius { get; }
+    }
+
+    public interface IReflectionFormat : IDisposable
+    {
+        string Type { get; }
+    }
+
+    public interface IParagraphFormat : IDisposable
+    {
+        string Alignment { get; }
+
+        string BaselineAlignment { get; }
+
+        IBulletFormat Bullet { get; }
+
+        int IndentLevel { get; }
+
+        string LeftIndent { get; }
+
+        string RightIndent { get; }
+
+        string FirstLineIndent { get; }
+
+        string SpaceBefore { get; }
+
+        string SpaceAfter { get; }
+
+        string SpaceWithin { get; }
+
+        string TextDirection { get; }
+    }
+
+    public interface IBulletFormat : IDisposable
+    {
+        string Type { get; }
+
+        string Character { get; }
+
+        string NumberStyle { get; }
+
+        string RelativeSize { get; }
+
+        Color Color { get; }
+
+        int? StartValue { get; }
+
+        int? Number { get; }
+    }
 }

@@ -88,7 +88,7 @@ namespace MelvoVik.OfficeInterop
             // Only the reflection type is compared; no other reflection setting is checked.
             switch ( _op )
             {
-                case CheckOperation.EQUAL :
+                case CheckOperation.Equal :
                     // A missing expected answer is reported as a failed item rather than an error,
                     // so grading continues.
                     if ( _value == null   ) return _result.Add( "반사 효과", "있음", "없음", "비교 대상이 없습니다.", false );
@@ -100,7 +100,7 @@ namespace MelvoVik.OfficeInterop
 
                     break;
 
-                case CheckOperation.NOT_EQUAL :
+                case CheckOperation.NotEqual :
                     // With nothing or something of another type to compare against, "not equal"
                     // holds trivially.
                     if ( _value == null    ) return CheckList.True;

@@ -100,7 +100,7 @@ namespace MelvoVik.OfficeInterop
 
             switch ( _op )
             {
-                case CheckOperation.EQUAL :
+                case CheckOperation.Equal :
                     // A missing expected answer is recorded as a failed item instead of throwing.
                     if ( _value == null   ) return _result.Add( "그림자 서식", "있음", "없음", "비교 대상이 없습니다.", false );
                     if ( _value_to == null) return _result.AddError( "그림자 서식", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다." );
@@ -126,8 +126,8 @@ namespace MelvoVik.OfficeInterop
 
                     break;
 
-                case CheckOperation.NOT_EQUAL :
-                    // NOT_EQUAL never compares any setting; it only returns true when there is
+                case CheckOperation.NotEqual :
+                    // NotEqual never compares any setting; it only returns true when there is
                     // nothing comparable.
                     if ( _value == null    ) return CheckList.True;
                     if ( _value_to == null ) return CheckList.True;

@@ -38,9 +38,9 @@ namespace MelvoVik.OfficeInterop
             var other = _value as SolidColorInfo;
             switch (_op)
             {
-                // Simple requires a SolidColorInfo to compare with; a null or a different type is
+                // Equal requires a SolidColorInfo to compare with; a null or a different type is
                 // reported once and the method returns at once.
-                case CheckOperation.Simple:
+                case CheckOperation.Equal:
                     if (_value == null)
                         return r.Add("단색", "있음", "없음", "비교 대상이 없습니다.");
                     else if (other == null)
@@ -48,9 +48,9 @@ namespace MelvoVik.OfficeInterop
                     r.Add(Color.Check(_op, other.Color));
                     if (Transparency != other.Transparency) r.Add("투명도", Transparency, other.Transparency, "정답과 다릅니다.");
                     break;
-                // Contrary passes only when something differs, so transparency is reported just
+                // NotEqual passes only when something differs, so transparency is reported just
                 // when the colour check also found no difference.
-                case CheckOperation.Contrary:
+                case CheckOperation.NotEqual:
                     var color = Color.Check(_op, other.Color);
                     if (!(bool)color && Transparency != other.Transparency) r.Add("투명도", Transparency, other.Transparency, "정답과 다르지 않습니다.");
                     break;

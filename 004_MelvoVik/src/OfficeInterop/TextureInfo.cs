@@ -78,17 +78,17 @@ namespace MelvoVik.OfficeInterop
             var other = _value as TextureInfo;
             switch (_op)
             {
-                // As in the other fill types, Simple reports a missing value or a wrong type and
+                // As in the other fill types, Equal reports a missing value or a wrong type and
                 // returns without comparing any other field.
-                case CheckOperation.Simple:
+                case CheckOperation.Equal:
                     if (_value == null)
                         return r.Add("그림/질감", "있음", "없음", "비교 대상이 없습니다.");
                     else if (other == null)
                         return r.Add("그림/질감", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
                     break;
-                // Contrary adds no results, so a texture never counts as matching the answer too
+                // NotEqual adds no results, so a texture never counts as matching the answer too
                 // closely.
-                case CheckOperation.Contrary:
+                case CheckOperation.NotEqual:
                     break;
                 default:
                     throw new CheckErrorException(_op);
