@@ -103,10 +103,6 @@ namespace MelvoVik.OfficeInterop
         {
             return RGB;
         }
-        public override string ToString()
-        {
-            return Name;
-        }
         //================================================================================
         /// <summary>테마 색 이름</summary>
         private static Dictionary<Office.MsoThemeColorIndex, string> ThemeNames = new Dictionary<Office.MsoThemeColorIndex, string>()
