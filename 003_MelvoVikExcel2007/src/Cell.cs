@@ -584,7 +584,7 @@ namespace MelvoVik.Excel2007
                 }
                 else
                 {
-                    return Excel.GetNumberFormat(this.Reference.NumberFormat);
+                    return Excel.NumberFormat(this.Reference.NumberFormat);
                 }
             }
         }
@@ -615,7 +615,7 @@ namespace MelvoVik.Excel2007
                         }
                     }
 
-                    return Excel.GetNumberFormat(this.Reference.NumberFormat);
+                    return Excel.NumberFormat(this.Reference.NumberFormat);
                 }
             }
         }
@@ -849,7 +849,7 @@ namespace MelvoVik.Excel2007
                 }
                 else
                 {
-                    return Excel.GetStyle(this.Reference.Style);
+                    return Excel.Style(this.Reference.Style);
                 }
             }
         }

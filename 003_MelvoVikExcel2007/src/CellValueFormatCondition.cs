@@ -148,7 +148,7 @@ namespace MelvoVik.Excel2007
                         _val1 = _val2;
                         _val2 = _temp;
                     }
-                    _cond = string.Format("= AND({0} >= {1}, {0} <= {2})", _target.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing), _val1, _val2);
+                    _cond = string.Format("= AND({0} >= {1}, {0} <= {2})", _target.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), _val1, _val2);
                     break;
 
                 case Microsoft.Office.Interop.Excel.XlFormatConditionOperator.xlNotBetween:
@@ -157,31 +157,31 @@ namespace MelvoVik.Excel2007
                         _val1 = _val2;
                         _val2 = _temp;
                     }
-                    _cond = string.Format("= OR({0} < {1}, {0} > {2})", _target.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing), _val1, _val2);
+                    _cond = string.Format("= OR({0} < {1}, {0} > {2})", _target.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), _val1, _val2);
                     break;
 
                 case Microsoft.Office.Interop.Excel.XlFormatConditionOperator.xlEqual:
-                    _cond = string.Format("= {0} = {1}", _target.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing), _val1);
+                    _cond = string.Format("= {0} = {1}", _target.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), _val1);
                     break;
 
                 case Microsoft.Office.Interop.Excel.XlFormatConditionOperator.xlNotEqual:
-                    _cond = string.Format("= {0} <> {1}", _target.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing), _val1);
+                    _cond = string.Format("= {0} <> {1}", _target.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), _val1);
                     break;
 
                 case Microsoft.Office.Interop.Excel.XlFormatConditionOperator.xlGreater:
-                    _cond = string.Format("= {0} > {1}", _target.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing), _val1);
+                    _cond = string.Format("= {0} > {1}", _target.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), _val1);
                     break;
 
                 case Microsoft.Office.Interop.Excel.XlFormatConditionOperator.xlGreaterEqual:
-                    _cond = string.Format("= {0} >= {1}", _target.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing), _val1);
+                    _cond = string.Format("= {0} >= {1}", _target.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), _val1);
                     break;
 
                 case Microsoft.Office.Interop.Excel.XlFormatConditionOperator.xlLess:
-                    _cond = string.Format("= {0} < {1}", _target.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing), _val1);
+                    _cond = string.Format("= {0} < {1}", _target.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), _val1);
                     break;
 
                 case Microsoft.Office.Interop.Excel.XlFormatConditionOperator.xlLessEqual:
-                    _cond = string.Format("= {0} <= {1}", _target.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing), _val1);
+                    _cond = string.Format("= {0} <= {1}", _target.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), _val1);
                     break;
             }
 

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Excel = Microsoft.Office.Interop.Excel;
+using _Excel = Microsoft.Office.Interop.Excel;
 
 namespace MelvoVik.Excel2007
 {
     public class Chart : Jsonable, IDisposable, MelvoVik.CheckModel.IPropertyProvider
     {
-        private Excel.Chart Reference = null;
+        private _Excel.Chart Reference = null;
 
         /// <summary>
         /// The parameterless constructor leaves Reference null, so every property reads from stored
@@ -15,7 +15,7 @@ namespace MelvoVik.Excel2007
         /// </summary>
         public Chart() { }
 
-        internal Chart(Excel.Chart _chart)
+        internal Chart(_Excel.Chart _chart)
         {
             // A live wrapper needs a chart. Null is rejected here because a null Reference is what
             // signals the stored-value mode.
@@ -153,7 +153,7 @@ namespace MelvoVik.Excel2007
         {
             // Axes throws for axis groups the chart type lacks, such as a secondary axis that was
             // never added. GetCOMProperty turns that into null.
-            get { return this.Reference == null ? this.GetProperty("ValueAxisPrimary") as ValueAxis : OfficeInterop.Common.GetCOMProperty(() => new ValueAxis(this.Reference.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlPrimary)), null); }
+            get { return this.Reference == null ? this.GetProperty("ValueAxisPrimary") as ValueAxis : OfficeInterop.Common.GetCOMProperty(() => new ValueAxis(this.Reference.Axes(_Excel.XlAxisType.xlValue, _Excel.XlAxisGroup.xlPrimary)), null); }
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace MelvoVik.Excel2007
         /// </summary>
         public ValueAxis ValueAxisSecondary
         {
-            get { return this.Reference == null ? this.GetProperty("ValueAxisSecondary") as ValueAxis : OfficeInterop.Common.GetCOMProperty(() => new ValueAxis(this.Reference.Axes(Excel.XlAxisType.xlValue, Excel.XlAxisGroup.xlSecondary)), null); }
+            get { return this.Reference == null ? this.GetProperty("ValueAxisSecondary") as ValueAxis : OfficeInterop.Common.GetCOMProperty(() => new ValueAxis(this.Reference.Axes(_Excel.XlAxisType.xlValue, _Excel.XlAxisGroup.xlSecondary)), null); }
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace MelvoVik.Excel2007
         /// </summary>
         public CategoryAxis CategoryAxisPrimary
         {
-            get { return this.Reference == null ? this.GetProperty("CategoryAxisPrimary") as CategoryAxis : OfficeInterop.Common.GetCOMProperty(() => new CategoryAxis(this.Reference.Axes(Excel.XlAxisType.xlCategory, Excel.XlAxisGroup.xlPrimary)), null); }
+            get { return this.Reference == null ? this.GetProperty("CategoryAxisPrimary") as CategoryAxis : OfficeInterop.Common.GetCOMProperty(() => new CategoryAxis(this.Reference.Axes(_Excel.XlAxisType.xlCategory, _Excel.XlAxisGroup.xlPrimary)), null); }
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace MelvoVik.Excel2007
         /// </summary>
         public CategoryAxis CategoryAxisSecondary
         {
-            get { return this.Reference == null ? this.GetProperty("CategoryAxisSecondary") as CategoryAxis : OfficeInterop.Common.GetCOMProperty(() => new CategoryAxis(this.Reference.Axes(Excel.XlAxisType.xlCategory, Excel.XlAxisGroup.xlSecondary)), null); }
+            get { return this.Reference == null ? this.GetProperty("CategoryAxisSecondary") as CategoryAxis : OfficeInterop.Common.GetCOMProperty(() => new CategoryAxis(this.Reference.Axes(_Excel.XlAxisType.xlCategory, _Excel.XlAxisGroup.xlSecondary)), null); }
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace MelvoVik.Excel2007
         public SeriesAxis SeriesAxis
         {
             // A series axis exists only on 3-D chart types. For other types this gives null.
-            get { return this.Reference == null ? this.GetProperty("SeriesAxis") as SeriesAxis : OfficeInterop.Common.GetCOMProperty(() => new SeriesAxis(this.Reference.Axes(Excel.XlAxisType.xlSeriesAxis, Excel.XlAxisGroup.xlPrimary)), null); }
+            get { return this.Reference == null ? this.GetProperty("SeriesAxis") as SeriesAxis : OfficeInterop.Common.GetCOMProperty(() => new SeriesAxis(this.Reference.Axes(_Excel.XlAxisType.xlSeriesAxis, _Excel.XlAxisGroup.xlPrimary)), null); }
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace MelvoVik.Excel2007
                         // Each pass over SeriesCollection creates new COM wrappers, and nothing
                         // here releases them. Each Series built from one becomes the owner of that
                         // wrapper.
-                        foreach (Excel.Series _Series in this.Reference.SeriesCollection(Type.Missing))
+                        foreach (_Excel.Series _Series in this.Reference.SeriesCollection(Type.Missing))
                         {
                             s.Add(new Series(_Series));
                         }
@@ -280,7 +280,7 @@ namespace MelvoVik.Excel2007
             // failures, so the search runs even if activation fails.
             this.Activate();
 
-            foreach (Excel.Series _Series in this.Reference.SeriesCollection(Type.Missing))
+            foreach (_Excel.Series _Series in this.Reference.SeriesCollection(Type.Missing))
             {
                 // A series name can span several lines. It also matches when _name equals only the
                 // part before the first line break, so "Sales\n2020" is found by "Sales". The
@@ -305,7 +305,7 @@ namespace MelvoVik.Excel2007
 
             // This is an iterator, so the null check and Activate run only when enumeration
             // starts, not when GetShapes is called.
-            foreach (Excel.Shape _Shape in this.Reference.Shapes)
+            foreach (_Excel.Shape _Shape in this.Reference.Shapes)
             {
                 yield return new Shape(_Shape);
             }
@@ -332,7 +332,7 @@ namespace MelvoVik.Excel2007
                 return null;
             }
 
-            foreach (Excel.Shape _Shape in this.Reference.Shapes)
+            foreach (_Excel.Shape _Shape in this.Reference.Shapes)
             {
                 // A wrapper is created for every shape visited, including ones that do not match.
                 Shape shape = new Shape(_Shape);
@@ -359,81 +359,81 @@ namespace MelvoVik.Excel2007
         /// Display names for chart types. A type missing from this table falls back in
         /// GetChartType.
         /// </summary>
-        private static Dictionary<Excel.XlChartType, string> ChartTypes = new Dictionary<Excel.XlChartType, string>()
+        private static Dictionary<_Excel.XlChartType, string> ChartTypes = new Dictionary<_Excel.XlChartType, string>()
             {
-                { Excel.XlChartType.xl3DArea, "3차원 영역형" },
-                { Excel.XlChartType.xl3DAreaStacked, "3차원 누적 영역형" },
-                { Excel.XlChartType.xl3DAreaStacked100, "3차원 100% 기준 누적 영역형" },
-                { Excel.XlChartType.xlArea, "영역형" },
-                { Excel.XlChartType.xlAreaStacked, "누적 영역형" },
-                { Excel.XlChartType.xlAreaStacked100, "100% 기준 누적 영역형" },
-                { Excel.XlChartType.xlBubble, "거품형" },
-                { Excel.XlChartType.xlBubble3DEffect, "3차원 효과의 거품형" },
-                { Excel.XlChartType.xl3DColumn, "3차원 세로 막대형" },
-                { Excel.XlChartType.xl3DColumnClustered, "3차원 묶은 세로 막대형" },
-                { Excel.XlChartType.xl3DColumnStacked, "3차원 누적 세로 막대형" },
-                { Excel.XlChartType.xl3DColumnStacked100, "3차원 100% 기준 누적 세로 막대형" },
-                { Excel.XlChartType.xlColumnClustered, "묶은 세로 막대형" },
-                { Excel.XlChartType.xlColumnStacked, "누적 세로 막대형" },
-                { Excel.XlChartType.xlColumnStacked100, "100% 기준 누적 세로 막대형" },
-                { Excel.XlChartType.xlCylinderCol, "3차원 원통형" },
-                { Excel.XlChartType.xlCylinderColClustered, "묶은 원통형" },
-                { Excel.XlChartType.xlCylinderColStacked, "누적 원통형" },
-                { Excel.XlChartType.xlCylinderColStacked100, "100% 기준 누적 원통형" },
-                { Excel.XlChartType.xlConeCol, "3차원 원뿔형" },
-                { Excel.XlChartType.xlConeColClustered, "묶은 원뿔형" },
-                { Excel.XlChartType.xlConeColStacked, "누적 원뿔형" },
-                { Excel.XlChartType.xlConeColStacked100, "100% 기준 누적 원뿔형" },
-                { Excel.XlChartType.xlPyramidCol, "3차원 피라미드형" },
-                { Excel.XlChartType.xlPyramidColClustered, "묶은 피라미드형" },
-                { Excel.XlChartType.xlPyramidColStacked, "누적 피라미드형" },
-                { Excel.XlChartType.xlPyramidColStacked100, "100% 기준 누적 피라미드형" },
-                { Excel.XlChartType.xlDoughnut, "도넛형" },
-                { Excel.XlChartType.xlDoughnutExploded, "쪼개진 도넛형" },
-                { Excel.XlChartType.xlLine, "꺾은선형" },
-                { Excel.XlChartType.xlLineMarkers, "표식이 있는 꺾은선형" },
-                { Excel.XlChartType.xlLineMarkersStacked, "표식이 있는 누적 꺾은선형" },
-                { Excel.XlChartType.xlLineMarkersStacked100, "표식이 있는 100% 기준 누적 꺾은선형" },
-                { Excel.XlChartType.xlLineStacked, "누적 꺾은선형" },
-                { Excel.XlChartType.xlLineStacked100, "100% 기준 누적 꺾은선형" },
-                { Excel.XlChartType.xl3DLine, "3차원 꺾은선형" },
-                { Excel.XlChartType.xlPie, "원형" },
-                { Excel.XlChartType.xlPieExploded, "쪼개진 원형" },
-                { Excel.XlChartType.xlPieOfPie, "원형 대 원형" },
-                { Excel.XlChartType.xl3DPie, "3차원 원형" },
-                { Excel.XlChartType.xl3DPieExploded, "3차원 쪼개진 원형" },
-                { Excel.XlChartType.xlBarOfPie, "원형 대 가로 막대형" },
-                { Excel.XlChartType.xl3DBarClustered, "3차원 묶은 가로 막대형" },
-                { Excel.XlChartType.xl3DBarStacked, "3차원 누적 가로 막대형" },
-                { Excel.XlChartType.xl3DBarStacked100, "3차원 100% 기준 누적 가로 막대형" },
-                { Excel.XlChartType.xlBarClustered, "묶은 가로 막대형" },
-                { Excel.XlChartType.xlBarStacked, "누적 가로 막대형" },
-                { Excel.XlChartType.xlBarStacked100, "100% 기준 가로 세로 막대형" },
-                { Excel.XlChartType.xlCylinderBarClustered, "묶은 원통형(가로)" },
-                { Excel.XlChartType.xlCylinderBarStacked, "누적 원통형(가로)" },
-                { Excel.XlChartType.xlCylinderBarStacked100, "100% 기준 누적 원통형(가로)" },
-                { Excel.XlChartType.xlConeBarClustered, "묶은 원뿔형(가로)" },
-                { Excel.XlChartType.xlConeBarStacked, "누적 원뿔형(가로)" },
-                { Excel.XlChartType.xlConeBarStacked100, "100% 기준 누적 원뿔형(가로)" },
-                { Excel.XlChartType.xlPyramidBarClustered, "묶은 피라미드형(가로)" },
-                { Excel.XlChartType.xlPyramidBarStacked, "누적 피라미드형(가로)" },
-                { Excel.XlChartType.xlPyramidBarStacked100, "100% 기준 누적 피라미드형(가로)" },
-                { Excel.XlChartType.xlRadar, "방사형" },
-                { Excel.XlChartType.xlRadarFilled, "채워진 방사형" },
-                { Excel.XlChartType.xlRadarMarkers, "표식이 있는 방사형" },
-                { Excel.XlChartType.xlStockHLC, "고가-저가-종가" },
-                { Excel.XlChartType.xlStockOHLC, "시가-고가-저가-종가" },
-                { Excel.XlChartType.xlStockVHLC, "거래량-고가-저가-종가" },
-                { Excel.XlChartType.xlStockVOHLC, "거래량-시가-고가-저가-종가" },
-                { Excel.XlChartType.xlSurface, "3차원 표면형" },
-                { Excel.XlChartType.xlSurfaceTopView, "표면형(조감도)" },
-                { Excel.XlChartType.xlSurfaceTopViewWireframe, "표면형(골격형 조감도)" },
-                { Excel.XlChartType.xlSurfaceWireframe, "3차원 표면형(골격형)" },
-                { Excel.XlChartType.xlXYScatter, "표식만 있는 분산형" },
-                { Excel.XlChartType.xlXYScatterLines, "직선 및 표식이 있는 분산형" },
-                { Excel.XlChartType.xlXYScatterLinesNoMarkers, "직선이 있는 분산형" },
-                { Excel.XlChartType.xlXYScatterSmooth, "곡선 및 표식이 있는 분산형" },
-                { Excel.XlChartType.xlXYScatterSmoothNoMarkers, "곡석이 있는 분산형" },
+                { _Excel.XlChartType.xl3DArea, "3차원 영역형" },
+                { _Excel.XlChartType.xl3DAreaStacked, "3차원 누적 영역형" },
+                { _Excel.XlChartType.xl3DAreaStacked100, "3차원 100% 기준 누적 영역형" },
+                { _Excel.XlChartType.xlArea, "영역형" },
+                { _Excel.XlChartType.xlAreaStacked, "누적 영역형" },
+                { _Excel.XlChartType.xlAreaStacked100, "100% 기준 누적 영역형" },
+                { _Excel.XlChartType.xlBubble, "거품형" },
+                { _Excel.XlChartType.xlBubble3DEffect, "3차원 효과의 거품형" },
+                { _Excel.XlChartType.xl3DColumn, "3차원 세로 막대형" },
+                { _Excel.XlChartType.xl3DColumnClustered, "3차원 묶은 세로 막대형" },
+                { _Excel.XlChartType.xl3DColumnStacked, "3차원 누적 세로 막대형" },
+                { _Excel.XlChartType.xl3DColumnStacked100, "3차원 100% 기준 누적 세로 막대형" },
+                { _Excel.XlChartType.xlColumnClustered, "묶은 세로 막대형" },
+                { _Excel.XlChartType.xlColumnStacked, "누적 세로 막대형" },
+                { _Excel.XlChartType.xlColumnStacked100, "100% 기준 누적 세로 막대형" },
+                { _Excel.XlChartType.xlCylinderCol, "3차원 원통형" },
+                { _Excel.XlChartType.xlCylinderColClustered, "묶은 원통형" },
+                { _Excel.XlChartType.xlCylinderColStacked, "누적 원통형" },
+                { _Excel.XlChartType.xlCylinderColStacked100, "100% 기준 누적 원통형" },
+                { _Excel.XlChartType.xlConeCol, "3차원 원뿔형" },
+                { _Excel.XlChartType.xlConeColClustered, "묶은 원뿔형" },
+                { _Excel.XlChartType.xlConeColStacked, "누적 원뿔형" },
+                { _Excel.XlChartType.xlConeColStacked100, "100% 기준 누적 원뿔형" },
+                { _Excel.XlChartType.xlPyramidCol, "3차원 피라미드형" },
+                { _Excel.XlChartType.xlPyramidColClustered, "묶은 피라미드형" },
+                { _Excel.XlChartType.xlPyramidColStacked, "누적 피라미드형" },
+                { _Excel.XlChartType.xlPyramidColStacked100, "100% 기준 누적 피라미드형" },
+                { _Excel.XlChartType.xlDoughnut, "도넛형" },
+                { _Excel.XlChartType.xlDoughnutExploded, "쪼개진 도넛형" },
+                { _Excel.XlChartType.xlLine, "꺾은선형" },
+                { _Excel.XlChartType.xlLineMarkers, "표식이 있는 꺾은선형" },
+                { _Excel.XlChartType.xlLineMarkersStacked, "표식이 있는 누적 꺾은선형" },
+                { _Excel.XlChartType.xlLineMarkersStacked100, "표식이 있는 100% 기준 누적 꺾은선형" },
+                { _Excel.XlChartType.xlLineStacked, "누적 꺾은선형" },
+                { _Excel.XlChartType.xlLineStacked100, "100% 기준 누적 꺾은선형" },
+                { _Excel.XlChartType.xl3DLine, "3차원 꺾은선형" },
+                { _Excel.XlChartType.xlPie, "원형" },
+                { _Excel.XlChartType.xlPieExploded, "쪼개진 원형" },
+                { _Excel.XlChartType.xlPieOfPie, "원형 대 원형" },
+                { _Excel.XlChartType.xl3DPie, "3차원 원형" },
+                { _Excel.XlChartType.xl3DPieExploded, "3차원 쪼개진 원형" },
+                { _Excel.XlChartType.xlBarOfPie, "원형 대 가로 막대형" },
+                { _Excel.XlChartType.xl3DBarClustered, "3차원 묶은 가로 막대형" },
+                { _Excel.XlChartType.xl3DBarStacked, "3차원 누적 가로 막대형" },
+                { _Excel.XlChartType.xl3DBarStacked100, "3차원 100% 기준 누적 가로 막대형" },
+                { _Excel.XlChartType.xlBarClustered, "묶은 가로 막대형" },
+                { _Excel.XlChartType.xlBarStacked, "누적 가로 막대형" },
+                { _Excel.XlChartType.xlBarStacked100, "100% 기준 가로 세로 막대형" },
+                { _Excel.XlChartType.xlCylinderBarClustered, "묶은 원통형(가로)" },
+                { _Excel.XlChartType.xlCylinderBarStacked, "누적 원통형(가로)" },
+                { _Excel.XlChartType.xlCylinderBarStacked100, "100% 기준 누적 원통형(가로)" },
+                { _Excel.XlChartType.xlConeBarClustered, "묶은 원뿔형(가로)" },
+                { _Excel.XlChartType.xlConeBarStacked, "누적 원뿔형(가로)" },
+                { _Excel.XlChartType.xlConeBarStacked100, "100% 기준 누적 원뿔형(가로)" },
+                { _Excel.XlChartType.xlPyramidBarClustered, "묶은 피라미드형(가로)" },
+                { _Excel.XlChartType.xlPyramidBarStacked, "누적 피라미드형(가로)" },
+                { _Excel.XlChartType.xlPyramidBarStacked100, "100% 기준 누적 피라미드형(가로)" },
+                { _Excel.XlChartType.xlRadar, "방사형" },
+                { _Excel.XlChartType.xlRadarFilled, "채워진 방사형" },
+                { _Excel.XlChartType.xlRadarMarkers, "표식이 있는 방사형" },
+                { _Excel.XlChartType.xlStockHLC, "고가-저가-종가" },
+                { _Excel.XlChartType.xlStockOHLC, "시가-고가-저가-종가" },
+                { _Excel.XlChartType.xlStockVHLC, "거래량-고가-저가-종가" },
+                { _Excel.XlChartType.xlStockVOHLC, "거래량-시가-고가-저가-종가" },
+                { _Excel.XlChartType.xlSurface, "3차원 표면형" },
+                { _Excel.XlChartType.xlSurfaceTopView, "표면형(조감도)" },
+                { _Excel.XlChartType.xlSurfaceTopViewWireframe, "표면형(골격형 조감도)" },
+                { _Excel.XlChartType.xlSurfaceWireframe, "3차원 표면형(골격형)" },
+                { _Excel.XlChartType.xlXYScatter, "표식만 있는 분산형" },
+                { _Excel.XlChartType.xlXYScatterLines, "직선 및 표식이 있는 분산형" },
+                { _Excel.XlChartType.xlXYScatterLinesNoMarkers, "직선이 있는 분산형" },
+                { _Excel.XlChartType.xlXYScatterSmooth, "곡선 및 표식이 있는 분산형" },
+                { _Excel.XlChartType.xlXYScatterSmoothNoMarkers, "곡석이 있는 분산형" },
             };
 
         /// <summary>
@@ -441,7 +441,7 @@ namespace MelvoVik.Excel2007
         /// </summary>
         /// <param name="_type">차트 종류</param>
         /// <returns></returns>
-        internal static string GetChartType(Excel.XlChartType _type)
+        internal static string GetChartType(_Excel.XlChartType _type)
         {
             // Combination charts have their own label. Any other type not in the table is shown by
             // its enum name, such as "xlBarOfPie", so no type yields null.
@@ -449,7 +449,7 @@ namespace MelvoVik.Excel2007
             {
                 return ChartTypes[_type];
             }
-            else if (_type == Excel.XlChartType.xlCombination)
+            else if (_type == _Excel.XlChartType.xlCombination)
             {
                 return "복합적인 차트 종류";
             }

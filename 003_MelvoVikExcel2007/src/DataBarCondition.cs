@@ -105,33 +105,5 @@ namespace MelvoVik.Excel2007
                     return _condition.Type.ToString();
             }
         }
-
-        private static OfficeInterop.Color GetCriterionColor(ColorScaleCriterion _criterion)
-        {
-            // A mixed or unset colour index comes back through interop as DBNull, which cannot be
-            // cast to XlColorIndex, so it is treated as automatic.
-            if (_criterion.FormatColor.ColorIndex.GetType() == typeof(DBNull))
-                return OfficeInterop.Color.Auto;
-
-            switch ((XlColorIndex)_criterion.FormatColor.ColorIndex)
-            {
-                case XlColorIndex.xlColorIndexNone:
-                    return OfficeInterop.Color.None;
-                case XlColorIndex.xlColorIndexAutomatic:
-                    return OfficeInterop.Color.Auto;
-                default:
-                    try
-                    {
-                        // Reading ThemeColor throws when the colour is not theme-based; the catch
-                        // then keeps the RGB value marked as a non-theme colour.
-                        XlThemeColor theme = (XlThemeColor)_criterion.FormatColor.ThemeColor;
-                        return OfficeInterop.Color.CreateFrom((int)_criterion.FormatColor.Color, Excel.ConvertThemeTo(theme));
-                    }
-                    catch (System.Exception)
-                    {
-                        return OfficeInterop.Color.CreateFrom((int)_criterion.FormatColor.Color, MsoThemeColorIndex.msoNotThemeColor);
-                    }
-            }
-        }
     }
 }

@@ -97,7 +97,7 @@ namespace MelvoVik.Excel2007
 
         #endregion
 
-        internal override bool CheckCondition(Range _target)
+        internal override bool CheckCondition(Microsoft.Office.Interop.Excel.Range _target)
         {
             // Only a live Databar counts as a match; a deserialized instance with no reference
             // always returns false.

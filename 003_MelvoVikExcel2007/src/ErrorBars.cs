@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
-using Excel = Microsoft.Office.Interop.Excel;
+using _Excel = Microsoft.Office.Interop.Excel;
 
 namespace MelvoVik.Excel2007
 {
     public partial class ErrorBars : ChartElement
     {
         public ErrorBars() : base() { }
-        internal ErrorBars(Excel.ErrorBars _errorBars) : base(_errorBars) { }
+        internal ErrorBars(_Excel.ErrorBars _errorBars) : base(_errorBars) { }
         override public void Deserialized()
         {
         }
@@ -45,14 +45,14 @@ namespace MelvoVik.Excel2007
                 else
                     return OfficeInterop.Common.GetCOMProperty(delegate
                     {
-                        Excel.ErrorBars element = Reference as Excel.ErrorBars;
+                        _Excel.ErrorBars element = Reference as _Excel.ErrorBars;
                         // Only the two cap styles are mapped; any other value falls through and
                         // returns null.
                         switch (element.EndStyle)
                         {
-                            case Excel.XlEndStyleCap.xlNoCap:
+                            case _Excel.XlEndStyleCap.xlNoCap:
                                 return "끝 모양 없음";
-                            case Excel.XlEndStyleCap.xlCap:
+                            case _Excel.XlEndStyleCap.xlCap:
                                 return "끝 모양";
                         }
                         return null;
@@ -64,7 +64,7 @@ namespace MelvoVik.Excel2007
     public partial class DropLines : ChartElement
     {
         public DropLines() : base() { }
-        internal DropLines(Excel.DropLines _dropLines) : base(_dropLines) { }
+        internal DropLines(_Excel.DropLines _dropLines) : base(_dropLines) { }
         override public void Deserialized()
         {
         }
@@ -85,7 +85,7 @@ namespace MelvoVik.Excel2007
     public partial class HiLoLines : ChartElement
     {
         public HiLoLines() : base() { }
-        internal HiLoLines(Excel.HiLoLines _dropLines) : base(_dropLines) { }
+        internal HiLoLines(_Excel.HiLoLines _dropLines) : base(_dropLines) { }
         override public void Deserialized()
         {
         }
@@ -108,13 +108,13 @@ namespace MelvoVik.Excel2007
         /// <summary>
         /// The same wrapper serves both up bars and down bars, so one display name covers the pair.
         /// </summary>
-        internal UpDownBars(Excel.UpBars _upBars) : base(_upBars)
+        internal UpDownBars(_Excel.UpBars _upBars) : base(_upBars)
         {
             // The value read here is never used; the constructor still reads the name from the
             // live object.
             string name = _upBars.Name;
         }
-        internal UpDownBars(Excel.DownBars _downBars) : base(_downBars)
+        internal UpDownBars(_Excel.DownBars _downBars) : base(_downBars)
         {
             string name = _downBars.Name;
         }

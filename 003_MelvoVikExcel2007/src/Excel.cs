@@ -652,7 +652,7 @@ namespace MelvoVik.Excel2007
         /// in A1 against _target. A formula that refers one row above _base then refers one row
         /// above _target. Singleton must exist, or this throws.
         /// </summary>
-        internal static string ConvertFormula(string _formula, Range _base, Range _target)
+        internal static string ConvertFormula(string _formula, _Excel.Range _base, _Excel.Range _target)
         {
             string convertStep1 = Singleton.Application.ConvertFormula(_formula,
                 XlReferenceStyle.xlA1, XlReferenceStyle.xlR1C1, Type.Missing, _base);

@@ -513,7 +513,7 @@ namespace MelvoVik.Excel2007
 
 		/// <summary>
 		/// Only Equal is supported; any other operation throws CheckErrorException. Differences in
-		/// style and underline are added with error: false, while name and size checks are
+		/// style and underline are added with _text: false, while name and size checks are
 		/// delegated to their own Check methods.
 		/// </summary>
 		public CheckList Check(CheckOperation _op, object _value)
@@ -537,11 +537,11 @@ namespace MelvoVik.Excel2007
 				checkList.Add(Size.Check(_op, font.Size));
 				if (FontStyle != font.FontStyle)
 				{
-					checkList.Add("스타일", FontStyle, font.FontStyle, "정답과 다릅니다.", error: false);
+					checkList.Add("스타일", FontStyle, font.FontStyle, "정답과 다릅니다.", _text: false);
 				}
 				if (Underline != font.Underline)
 				{
-					checkList.Add("밑줄", Underline, font.Underline, "정답과 다릅니다.", error: false);
+					checkList.Add("밑줄", Underline, font.Underline, "정답과 다릅니다.", _text: false);
 				}
 				break;
 			default:

@@ -201,8 +201,8 @@ namespace MelvoVik.Excel2007
             Int32 beforeHandle = appliesTo.Rows.Count;
             // Both addresses are taken in A1 style because the formula text is built with A1
             // references and evaluated on the worksheet.
-            String targetAddress = _target.get_Address(Type.Missing, Type.Missing, MSExcel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
-            String appliesToAddress = appliesTo.get_Address(Type.Missing, Type.Missing, MSExcel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing);
+            String targetAddress = _target.get_Address(System.Type.Missing, System.Type.Missing, MSExcel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing);
+            String appliesToAddress = appliesTo.get_Address(System.Type.Missing, System.Type.Missing, MSExcel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing);
 
             String formula = null;
             switch (obj.TopBottom)

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Excel = Microsoft.Office.Interop.Excel;
+using _Excel = Microsoft.Office.Interop.Excel;
 using System.Security.Permissions;
 using System.Runtime.InteropServices;
 using System.Reflection;
@@ -128,18 +128,18 @@ namespace MelvoVik.Excel2007
                 {
                     List<Result> obj = new List<Result>();
 
-                    Excel.Range _target;
+                    _Excel.Range _target;
                     bool _result;
                     string s;
                     
                     // Enumerating the applied range yields one cell at a time, so each Result
                     // covers a single cell. For example, A1:B2 gives four Results.
-                    foreach (Excel.Range v in Reference.AppliesTo)
+                    foreach (_Excel.Range v in Reference.AppliesTo)
                     {
                         _target = v;
                         // The address is forced to A1 style with the "$" signs removed, so an
                         // absolute $A$1 is reported as A1.
-                        s = _target.get_Address(System.Type.Missing, System.Type.Missing, Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing).Replace("$", string.Empty);
+                        s = _target.get_Address(System.Type.Missing, System.Type.Missing, _Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing).Replace("$", string.Empty);
 
                         // The base CheckCondition always returns false, so only subclasses that
                         // override it can report a cell as enabled.
@@ -237,21 +237,21 @@ namespace MelvoVik.Excel2007
         /// <summary>
         /// Overridden per rule kind to test whether the rule applies to one cell.
         /// </summary>
-        internal virtual bool CheckCondition(Excel.Range _target) { return false; }
+        internal virtual bool CheckCondition(_Excel.Range _target) { return false; }
 
         private string GetConditionType(int _type)
         {
-            Excel.XlFormatConditionType type = (Excel.XlFormatConditionType)_type;
+            _Excel.XlFormatConditionType type = (_Excel.XlFormatConditionType)_type;
             switch (type)
             {
-                case Excel.XlFormatConditionType.xlColorScale:
+                case _Excel.XlFormatConditionType.xlColorScale:
                     return TYPE_COLORSCALE;
-                case Excel.XlFormatConditionType.xlDatabar:
+                case _Excel.XlFormatConditionType.xlDatabar:
                     return TYPE_DATABAR;
-                case Excel.XlFormatConditionType.xlIconSets:
+                case _Excel.XlFormatConditionType.xlIconSets:
                     return TYPE_ICONSET;
-                case Excel.XlFormatConditionType.xlCellValue:
-                    Excel.FormatCondition cf = Reference as Excel.FormatCondition;
+                case _Excel.XlFormatConditionType.xlCellValue:
+                    _Excel.FormatCondition cf = Reference as _Excel.FormatCondition;
                     // A cell-value rule reports as a text rule when reading Text succeeds. When
                     // the read throws, it falls back to a plain cell-value rule, so this try/catch
                     // is the only thing separating the two labels.
@@ -264,25 +264,25 @@ namespace MelvoVik.Excel2007
                     {
                         return TYPE_CELLVALUE;
                     }
-                case Excel.XlFormatConditionType.xlTop10:
+                case _Excel.XlFormatConditionType.xlTop10:
                     return TYPE_TOP10;
-                case Excel.XlFormatConditionType.xlAboveAverageCondition:
+                case _Excel.XlFormatConditionType.xlAboveAverageCondition:
                     return TYPE_ABOVEAVERAGE;
-                case Excel.XlFormatConditionType.xlUniqueValues:
+                case _Excel.XlFormatConditionType.xlUniqueValues:
                     return TYPE_UNIQUE;
-                case Excel.XlFormatConditionType.xlExpression:
+                case _Excel.XlFormatConditionType.xlExpression:
                     return TYPE_EXPRESSION;
-                case Excel.XlFormatConditionType.xlTextString:
+                case _Excel.XlFormatConditionType.xlTextString:
                     return TYPE_TEXT;
-                case Excel.XlFormatConditionType.xlTimePeriod:
+                case _Excel.XlFormatConditionType.xlTimePeriod:
                     return TYPE_TIMEPERIOD;
-                case Excel.XlFormatConditionType.xlBlanksCondition:
+                case _Excel.XlFormatConditionType.xlBlanksCondition:
                     return TYPE_BLANK;
-                case Excel.XlFormatConditionType.xlNoBlanksCondition:
+                case _Excel.XlFormatConditionType.xlNoBlanksCondition:
                     return TYPE_NO_BLANK;
-                case Excel.XlFormatConditionType.xlErrorsCondition:
+                case _Excel.XlFormatConditionType.xlErrorsCondition:
                     return TYPE_ERROR;
-                case Excel.XlFormatConditionType.xlNoErrorsCondition:
+                case _Excel.XlFormatConditionType.xlNoErrorsCondition:
                     return TYPE_NO_ERROR;
                 default:
                     // A type with no Korean label is reported by its enum name, or by its number
@@ -295,37 +295,37 @@ namespace MelvoVik.Excel2007
         {
             try
             {
-                switch ((Excel.XlFormatConditionType)_reference.Type)
+                switch ((_Excel.XlFormatConditionType)_reference.Type)
                 {
-                    case Excel.XlFormatConditionType.xlExpression:
-                        return new ExpressionFormatCondition(_reference as Excel.FormatCondition);
-                    case Excel.XlFormatConditionType.xlCellValue:
-                        return new CellValueFormatCondition(_reference as Excel.FormatCondition);
-                    case Excel.XlFormatConditionType.xlTextString:
-                        return new TextStringFormatCondition(_reference as Excel.FormatCondition);
-                    case Excel.XlFormatConditionType.xlTimePeriod:
-                        return new TimePeriodFormatCondition(_reference as Excel.FormatCondition);
-                    case Excel.XlFormatConditionType.xlAboveAverageCondition:
-                        return new AboveAverageFormatCondition(_reference as Excel.AboveAverage);
-                    case Excel.XlFormatConditionType.xlTop10:
-                        return new Top10FormatCondition(_reference as Excel.Top10);
-                    case Excel.XlFormatConditionType.xlUniqueValues:
-                        return new UniqueValuesFormatCondition(_reference as Excel.UniqueValues);
-                    case Excel.XlFormatConditionType.xlBlanksCondition:
-                    case Excel.XlFormatConditionType.xlNoBlanksCondition:
-                    case Excel.XlFormatConditionType.xlErrorsCondition:
-                    case Excel.XlFormatConditionType.xlNoErrorsCondition:
-                        return new BlankErrorFormatCondition(_reference as Excel.FormatCondition);
-                    case Excel.XlFormatConditionType.xlColorScale:
-                        Excel.ColorScale cs = _reference as Excel.ColorScale;
+                    case _Excel.XlFormatConditionType.xlExpression:
+                        return new ExpressionFormatCondition(_reference as _Excel.FormatCondition);
+                    case _Excel.XlFormatConditionType.xlCellValue:
+                        return new CellValueFormatCondition(_reference as _Excel.FormatCondition);
+                    case _Excel.XlFormatConditionType.xlTextString:
+                        return new TextStringFormatCondition(_reference as _Excel.FormatCondition);
+                    case _Excel.XlFormatConditionType.xlTimePeriod:
+                        return new TimePeriodFormatCondition(_reference as _Excel.FormatCondition);
+                    case _Excel.XlFormatConditionType.xlAboveAverageCondition:
+                        return new AboveAverageFormatCondition(_reference as _Excel.AboveAverage);
+                    case _Excel.XlFormatConditionType.xlTop10:
+                        return new Top10FormatCondition(_reference as _Excel.Top10);
+                    case _Excel.XlFormatConditionType.xlUniqueValues:
+                        return new UniqueValuesFormatCondition(_reference as _Excel.UniqueValues);
+                    case _Excel.XlFormatConditionType.xlBlanksCondition:
+                    case _Excel.XlFormatConditionType.xlNoBlanksCondition:
+                    case _Excel.XlFormatConditionType.xlErrorsCondition:
+                    case _Excel.XlFormatConditionType.xlNoErrorsCondition:
+                        return new BlankErrorFormatCondition(_reference as _Excel.FormatCondition);
+                    case _Excel.XlFormatConditionType.xlColorScale:
+                        _Excel.ColorScale cs = _reference as _Excel.ColorScale;
                         // Exactly three criteria gives the three-colour subclass. Any other count
                         // is treated as a two-colour scale.
                         if (cs.ColorScaleCriteria.Count == 3) return new ColorScale3FormatCondition(cs);
                         else return new ColorScale2FormatCondition(cs);
-                    case Excel.XlFormatConditionType.xlDatabar:
-                        return new DataBarFormatCondition(_reference as Excel.Databar);
-                    case Excel.XlFormatConditionType.xlIconSets:
-                        return new IconSetFormatCondition(_reference as Excel.IconSetCondition);
+                    case _Excel.XlFormatConditionType.xlDatabar:
+                        return new DataBarFormatCondition(_reference as _Excel.Databar);
+                    case _Excel.XlFormatConditionType.xlIconSets:
+                        return new IconSetFormatCondition(_reference as _Excel.IconSetCondition);
                     default:
                         // Unrecognised rule types still get a base object. It reports only Type,
                         // AppliesTo, Priority and Results.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelvoVik.OfficeInterop.Extension;
 using MelvoVik.OfficeInterop;
 using Microsoft.Office.Interop.Excel;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Microsoft.Office.Interop.Excel;
 using MelvoVik.CheckModel;
 using Newtonsoft.Json;
-using Excel = Microsoft.Office.Interop.Excel;
+using _Excel = Microsoft.Office.Interop.Excel;
 
 namespace MelvoVik.Excel2007
 {
@@ -13,7 +13,7 @@ namespace MelvoVik.Excel2007
         /// Live COM shape; null means this instance was restored from saved data, so every property
         /// below falls back to GetProperty with the matching key.
         /// </summary>
-        new private Excel.Shape Reference = null;
+        new private _Excel.Shape Reference = null;
 
         /// <summary>
         /// Set only by the owning group, either in the constructor or in Deserialized; null for a
@@ -39,7 +39,7 @@ namespace MelvoVik.Excel2007
         /// 
         /// </summary>
         /// <param name="_shape"></param>
-        internal Shape(Excel.Shape _shape)
+        internal Shape(_Excel.Shape _shape)
         {
             // Reference must be set before ShapeType is read below, because ShapeType queries the
             // COM object.
@@ -54,7 +54,7 @@ namespace MelvoVik.Excel2007
                 // Each group item is wrapped recursively, so nested groups build a full tree with
                 // parent links.
                 Children = new List<OfficeInterop.IShape>();
-                foreach (Excel.Shape shp in Reference.GroupItems)
+                foreach (_Excel.Shape shp in Reference.GroupItems)
                 {
                     // Each child owns its own COM reference and releases it in its own Dispose or
                     // finalizer; disposing the group does not dispose the children.
@@ -780,7 +780,7 @@ namespace MelvoVik.Excel2007
 
             // Writes each node's segment type, editing type and first point to the console; nodes
             // whose editing type cannot be read are shown as END.
-            foreach (Excel.ShapeNode _node in _nodes)
+            foreach (_Excel.ShapeNode _node in _nodes)
             {
                 Console.Write(_node.SegmentType.ToString());
                 try
@@ -814,7 +814,7 @@ namespace MelvoVik.Excel2007
             int i = 1, next = _nodes.Count - (isRound ? 1 : 0);
             while (i <= next)
             {
-                Excel.ShapeNode current = _nodes.Item(i);
+                _Excel.ShapeNode current = _nodes.Item(i);
                 // Reading EditingType throws for some nodes; the exception is used as a marker to
                 // decide whether the next line segment is a middle point.
                 try
@@ -900,7 +900,7 @@ namespace MelvoVik.Excel2007
         /// </summary>
         /// <param name="_node"></param>
         /// <returns></returns>
-        public static OfficeInterop.ShapeNode.Point GetShapeNodePosition(Excel.ShapeNode _node)
+        public static OfficeInterop.ShapeNode.Point GetShapeNodePosition(_Excel.ShapeNode _node)
         {
             if (_node == null)
                 return null;
@@ -919,7 +919,7 @@ namespace MelvoVik.Excel2007
         /// </summary>
         /// <param name="_node"></param>
         /// <returns></returns>
-        public static OfficeInterop.ShapeNode.Point GetShapeNodePosition(Excel.ShapeNode _node, OfficeInterop.ShapeNode.Point _base)
+        public static OfficeInterop.ShapeNode.Point GetShapeNodePosition(_Excel.ShapeNode _node, OfficeInterop.ShapeNode.Point _base)
         {
             if (_node == null)
                 return null;

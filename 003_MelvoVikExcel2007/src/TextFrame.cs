@@ -127,7 +127,7 @@ namespace MelvoVik.Excel2007
         public string Text { get { return Reference != null ? OfficeInterop.Common.GetCOMProperty(() => Reference.TextRange.Text) : GetProperty(nameof(Text)) as string; } }
 
         // 폰트 정보
-        public OfficeInterop.IFont Font { get { return Reference != null ? OfficeInterop.Common.GetCOMProperty(() => new Font(Reference.TextRange.Font)) : GetProperty(nameof(Font)) as OfficeInterop.IFont; } }
+        public OfficeInterop.IFont Font { get { return Reference != null ? OfficeInterop.Common.GetCOMProperty(() => new OfficeInterop.Font(Reference.TextRange.Font)) : GetProperty(nameof(Font)) as OfficeInterop.IFont; } }
 
         // 변환 효과
         public string ShapePreset { get { return GetProperty(nameof(ShapePreset)) as string; } }

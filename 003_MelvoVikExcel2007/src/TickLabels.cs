@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MelvoVik.OfficeInterop.Extension;
 using MelvoVik.OfficeInterop;
 using Microsoft.Office.Interop.Excel;
 

@@ -2,7 +2,6 @@ namespace MelvoVik.Excel2007 {
     using System;
     using Newtonsoft.Json;
     using Microsoft.Office.Interop.Excel;
-    using Common.Extensions;
     using CheckModel;
 
     #region 유효성 검사
