@@ -31,8 +31,8 @@ namespace MelvoVik.Excel2007
         }
 
         /// <summary>
-        /// Reports the cap style as a display string: from stored data (the "Type" property) when
-        /// there is no live chart object, otherwise read from the live Excel error bars.
+        /// Reports the cap style as a display string: from stored data (the "EndStyle" property)
+        /// when there is no live chart object, otherwise read from the live Excel error bars.
         /// </summary>
         public string EndStyle
         {
@@ -41,7 +41,7 @@ namespace MelvoVik.Excel2007
                 // Without a live reference the value comes only from stored data; anything not
                 // held as a string there yields null.
                 if (Reference == null)
-                    return GetProperty("Type") as string;
+                    return GetProperty("EndStyle") as string;
                 else
                     return OfficeInterop.Common.GetCOMProperty(delegate
                     {

@@ -378,13 +378,11 @@ namespace MelvoVik.Excel2007
       {
         if (Reference == null)
         {
-          // With no live reference, this reads the saved "PageFields" entry rather than a
-          // calculated-fields entry, so the saved path returns the page fields.
           List<PivotField> pageFields = new List<PivotField>();
 
           // When the saved entry is missing or is not an Array, the cast gives null and the
           // foreach throws. The same holds for every saved field list below.
-          foreach (PivotField property in GetProperty("PageFields") as Array)
+          foreach (PivotField property in GetProperty("CalculatedFields") as Array)
             pageFields.Add(property);
 
           return pageFields;
