@@ -1,7 +1,6 @@
 using Microsoft.Office.Interop.PowerPoint;
 using MelvoVik.CheckModel;
 using MelvoVik.OfficeInterop;
-using MelvoVik.Text;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +10,7 @@ namespace MelvoVik.PPT2007
 	/// <summary>
 	/// 애니메이션 정보를 가진 클래스입니다.
 	/// </summary>
-	public class Animation : ORM.Jsonable, ICheckElement, IPropertyProvider
+	public class Animation : Jsonable, ICheckElement, IPropertyProvider
 	{
 		/// <summary>
 		/// Live COM effect behind this object. It stays null for instances built by the

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using MelvoVik.OfficeInterop;
-using MelvoVik.OfficeInterop.UnManaged;
-using MelvoVik.OfficeInterop.UnManaged.Common;
 
 namespace MelvoVik.PPT2007
 {
@@ -140,7 +138,7 @@ namespace MelvoVik.PPT2007
                     // and serve as the fallback when the element has no Font property of its own.
                     var textframe = TextFrame != null ? TextFrame.Font : null;
                     IFont ret = MelvoVik.OfficeInterop.Common.GetCOMProperty(new MelvoVik.OfficeInterop.Common.ReturnCodeBlock(() => {
-                        return new UnknownFont(Internal.GetProperty(Reference, "Font"), textframe);
+                        return new UnknownFont(Reference.Font, textframe);
                     }), null);
                     // A null result means the Font lookup failed on this element; the text-frame
                     // font, itself possibly null, is returned instead.

@@ -2,18 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using Ppt = Microsoft.Office.Interop.PowerPoint;
 
 namespace MelvoVik.PPT2007
 {
     public class DefaultTextFrame : Jsonable, IDisposable, ITextFrame, MelvoVik.CheckModel.IPropertyProvider
     {
-        private PowerPoint.TextFrame Reference = null;
+        private Ppt.TextFrame Reference = null;
 
         public DefaultTextFrame()
         {
         }
-        public DefaultTextFrame(PowerPoint.TextFrame _text)
+        public DefaultTextFrame(Ppt.TextFrame _text)
         {
             // A live wrapper needs a frame. Use the parameterless constructor for one that reads
             // saved values.
@@ -113,7 +113,7 @@ namespace MelvoVik.PPT2007
         /// <summary>
         /// 글꼴
         /// </summary>
-        [MelvoVik.CheckModel.Attributes.CheckIgnore("Text")]
+        [MelvoVik.CheckModel.Attributes.CheckIgnore("Text", null)]
         public OfficeInterop.IFont Font
         {
             get
@@ -259,9 +259,9 @@ namespace MelvoVik.PPT2007
                         // saved value.
                         switch (Reference.AutoSize)
                         {
-                            case PowerPoint.PpAutoSize.ppAutoSizeNone:
+                            case Ppt.PpAutoSize.ppAutoSizeNone:
                                 return "자동 맞춤 안 함";
-                            case PowerPoint.PpAutoSize.ppAutoSizeShapeToFitText:
+                            case Ppt.PpAutoSize.ppAutoSizeShapeToFitText:
                                 return "도형을 텍스트 크기에 맞춤";
                         }
                         return null;

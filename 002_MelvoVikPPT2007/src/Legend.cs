@@ -9,7 +9,7 @@ namespace MelvoVik.PPT2007
         {
         }
         internal Legend(dynamic _legend)
-            : base(_legend)
+            : base((object)_legend)
         {
         }
         public override void Deserialized()

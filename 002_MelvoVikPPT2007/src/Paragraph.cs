@@ -58,6 +58,35 @@ namespace MelvoVik.PPT2007
             }
         }
 
+        /// <summary>
+        /// The same snapshot taken from a TextFrame2 paragraph, whose font and paragraph format are
+        /// the Office ones, read through the shared Office wrappers.
+        /// </summary>
+        internal Paragraph(TextRange2 _range)
+        {
+            if (_range == null)
+                throw new ArgumentNullException("_range");
+
+            SetProperty("Text", Common.GetCOMProperty(() => _range.Text?.Replace("\x0B", string.Empty)));
+
+            using (IFont font = new OfficeInterop.Font(_range.Font))
+            {
+                FontName fontName = font.Name;
+                SetProperty("FontName", fontName != null && fontName.Names.Count > 0 ? fontName.Names[0] : null);
+                SetProperty("FontSize", font.Size);
+                SetProperty("FontStyle", font.FontStyle);
+                SetProperty("FontColor", font.Color);
+            }
+
+            using (IParagraphFormat paraFormat = new OfficeInterop.ParagraphFormat(_range.ParagraphFormat))
+            {
+                SetProperty("IndentLevel", paraFormat.IndentLevel);
+                SetProperty("Bullet", paraFormat.Bullet.ToString());
+                SetProperty("Alignment", paraFormat.Alignment);
+                SetProperty("LineSpace", paraFormat.SpaceWithin);
+            }
+        }
+
         public override void Deserialized()
         {
         }

@@ -1,7 +1,6 @@
 using JsonNET = Newtonsoft.Json;
-using Weldenia;
-using Weldenia.Json;
-using Weldenia.OfficeInterop;
+using MelvoVik;
+using MelvoVik.OfficeInterop;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -15,7 +14,6 @@ namespace MelvoVik.PPT2007
 	/// <remarks>
 	/// 시각 개체의 '그림'을 나타냅니다.
 	/// </remarks>
-	[ClassJson("picture", "그림 서식")]
 	public class PictureFormat : Jsonable, IDisposable, CheckModel.ICheckElement, CheckModel.IPropertyProvider
 	{
 		#region Reference

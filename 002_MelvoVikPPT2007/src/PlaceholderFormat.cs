@@ -1,7 +1,6 @@
 using JsonNET = Newtonsoft.Json;
-using Weldenia;
-using Weldenia.Json;
-using Weldenia.OfficeInterop;
+using MelvoVik;
+using MelvoVik.OfficeInterop;
 using System;
 using System.Collections.Generic;
 using Office = Microsoft.Office.Interop.PowerPoint;
@@ -14,7 +13,6 @@ namespace MelvoVik.PPT2007
 	/// <remarks>
 	/// 시각 개체의 '개체 틀'을 나타냅니다.
 	/// </remarks>
-	[ClassJson("placeholder", "개체 틀")]
 	public class PlaceholderFormat : Jsonable, IDisposable, CheckModel.ICheckElement, CheckModel.IPropertyProvider
 	{
 		#region Reference

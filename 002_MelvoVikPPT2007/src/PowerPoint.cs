@@ -128,7 +128,7 @@ namespace MelvoVik.PPT2007
             }
             return _format.ToString();
         }
-        internal static MelvoVik.OfficeInterop.Color ColorFromColorFormat(ColorFormat _format)
+        internal static MelvoVik.OfficeInterop.Color ColorFromColorFormat(MSOffice.ColorFormat _format)
         {
             try
             {

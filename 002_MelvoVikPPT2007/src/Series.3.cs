@@ -7,7 +7,7 @@ namespace MelvoVik.PPT2007
     /// <summary>
     /// PowerPoint 2007 차트 시리즈 포맷 서식을 함수로 사용하기 쉽게 재작성한 class입니다.
     /// </summary>
-    public class Series : ChartElement
+    public partial class Series : ChartElement
     {
         /// <summary>
         /// Gets the percentage an extracted pie wedge will exceed the pie shape's radius.

@@ -1,22 +1,12 @@
 using Newtonsoft.Json.Linq;
 using MelvoVik.OfficeInterop;
-using CheckModel;
-using MelvoVik.Math;
 using System.Collections.Generic;
-using MelvoVik.OfficeInterop.PowerPoint;
 using Newtonsoft.Json;
 
 namespace MelvoVik.PPT2007
 {
 	public partial class Series : ChartElement
 	{
-		/// <summary>
-		/// Both values are compared against the series' MarkerForegroundColorIndex; any other index
-		/// makes GetMarkerForegroundColor return null.
-		/// </summary>
-		private const int ColorIndexNone = -4142;
-		private const int ColorIndexAutomatic = -4105;
-
 		private static string[] RequiredProperties = new[]
 		{
 			"Name"
@@ -60,18 +50,6 @@ namespace MelvoVik.PPT2007
 				// without error bars also gives null rather than an empty ErrorBars.
 				return (ErrorBars)OfficeInterop.Common.GetCOMProperty(() => !Reference.HasErrorBars ? null : new ErrorBars(Reference.ErrorBars), null);
 			}
-		}
-		private object GetMarkerForegroundColor()
-		{
-			// Only the two special indexes produce a name; with the none index the colour is named
-			// from MarkerForegroundColor.
-			int colorIndex = (int)Reference.MarkerForegroundColorIndex;
-			if (colorIndex == ColorIndexNone)
-				return Color.DefaultColorName(Reference.MarkerForegroundColor);
-			else if (colorIndex == ColorIndexAutomatic)
-				return "자동";
-			else
-				return null;
 		}
 	}
 }

@@ -62,7 +62,7 @@ namespace MelvoVik.PPT2007
              var sXValues = XValues;
              foreach (var oPoint in Reference.Points())
              {
-                 dps.Add(new Series.DataPoint(sName, sXValues[index], sValues[index], oPoint));
+                 dps.Add(new DataPoint(sName, sXValues[index], sValues[index], oPoint));
                  index++;
              }
 

@@ -9,7 +9,7 @@ namespace MelvoVik.PPT2007
   using System.Collections.Generic;
   using System.Linq;
 
-  using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+  using Ppt = Microsoft.Office.Interop.PowerPoint;
   using ShapeNode = MelvoVik.OfficeInterop.ShapeNode;
 
   /// <summary>
@@ -25,7 +25,7 @@ namespace MelvoVik.PPT2007
     /// <summary>
     /// 도형(모양)을 나타냅니다.
     /// </summary>
-    protected PowerPoint.Shape Reference = null;
+    protected Ppt.Shape Reference = null;
 
     /// <summary>
     /// 상위 그룹을 나타냅니다.
@@ -48,7 +48,7 @@ namespace MelvoVik.PPT2007
     /// <param name="_slide">슬라이드</param>
     /// <param name="_shape">도형(모양)</param>
     /// <exception cref="ArgumentNullException">_slide가 null이면 발생한다.<br/>_shape가 null이면 발생한다.</exception>
-    internal Shape(IShapeFinder _slide, PowerPoint.Shape _shape)
+    internal Shape(IShapeFinder _slide, Ppt.Shape _shape)
     {
       if (_slide == null) throw new ArgumentNullException("_slide");
       if (_shape == null) throw new ArgumentNullException("_shape");
@@ -61,7 +61,7 @@ namespace MelvoVik.PPT2007
       if (this.ShapeType == "그룹")
       {
         this.Children = new List<IShape>();
-        foreach (PowerPoint.Shape shape in this.Reference.GroupItems)
+        foreach (Ppt.Shape shape in this.Reference.GroupItems)
         {
           // Create picks the subclass (Table, Chart, MediaClip) for each grouped item, just as for
           // top-level shapes.
@@ -806,7 +806,7 @@ namespace MelvoVik.PPT2007
     /// <param name="_slide">슬라이드</param>
     /// <param name="_shape">도형(모양)</param>
     /// <returns>생성된 도형</returns>
-    internal static Shape Create(IShapeFinder _slide, PowerPoint.Shape _shape)
+    internal static Shape Create(IShapeFinder _slide, Ppt.Shape _shape)
     {
       // The HasTable and HasChart flags are checked before Type. This is because a table or chart
       // can sit in a shape whose Type is something else, such as a placeholder.
@@ -841,11 +841,11 @@ namespace MelvoVik.PPT2007
       }
     }
 
-    internal static List<ShapeNode> CreateShapeNodes(PowerPoint.ShapeNodes _nodes, ShapeNode.Point _base)
+    internal static List<ShapeNode> CreateShapeNodes(Ppt.ShapeNodes _nodes, ShapeNode.Point _base)
     {
       List<ShapeNode> nodes = new List<ShapeNode>();
 
-      foreach (PowerPoint.ShapeNode n in _nodes)
+      foreach (Ppt.ShapeNode n in _nodes)
       {
         try
         {
@@ -877,7 +877,7 @@ namespace MelvoVik.PPT2007
       // for a line, or by a net four for a curve.
       for (int i = 1, m = _nodes.Count - (circle ? 1 : 0); i <= m;)
       {
-        PowerPoint.ShapeNode n = _nodes[i];
+        Ppt.ShapeNode n = _nodes[i];
 
         try
         {
@@ -945,7 +945,7 @@ namespace MelvoVik.PPT2007
       return nodes;
     }
 
-    internal static ShapeNode.Point GetShapeNodePosition(PowerPoint.ShapeNode _node)
+    internal static ShapeNode.Point GetShapeNodePosition(Ppt.ShapeNode _node)
     {
       if (_node == null) return null;
 
@@ -955,7 +955,7 @@ namespace MelvoVik.PPT2007
       return new ShapeNode.Point((float)points.GetValue(1, 1), (float)points.GetValue(1, 2));
     }
 
-    internal static ShapeNode.Point GetShapeNodePosition(PowerPoint.ShapeNode _node, ShapeNode.Point _base)
+    internal static ShapeNode.Point GetShapeNodePosition(Ppt.ShapeNode _node, ShapeNode.Point _base)
     {
       if (_node == null) return null;
 

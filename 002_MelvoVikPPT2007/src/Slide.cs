@@ -227,7 +227,7 @@ namespace MelvoVik.PPT2007
 		/// タイトル
 		/// </summary>
 		///-------------------------------------------------------------------------------
-		[Attributes.InputAttirbute]
+		[MelvoVik.CheckModel.Attributes.InputAttirbute]
 		public string Title
 		{
 			get

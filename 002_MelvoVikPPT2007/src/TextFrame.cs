@@ -140,9 +140,9 @@ namespace MelvoVik.PPT2007
             // Paragraph indexes are 1-based, so the loop runs from 1 to Count inclusive. This
             // method needs a live Reference; on a deserialized or disposed instance, Reference is
             // null and the loop throws a NullReferenceException.
-            for (int i = 1; i <= Reference.TextRange[-1, -1].Count; i++)
+            for (int i = 1; i <= Reference.TextRange.Paragraphs[-1, -1].Count; i++)
             {
-                r.Add(new Paragraph(Reference.TextRange[i, 1]));
+                r.Add(new Paragraph(Reference.TextRange.Paragraphs[i, 1]));
             }
 
             return r;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using CheckModel;
 using Newtonsoft.Json;
-using Common;
 using MelvoVik.OfficeInterop;
 
 namespace MelvoVik.PPT2007

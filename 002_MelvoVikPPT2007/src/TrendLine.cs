@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelvoVik.OfficeInterop;
+using Microsoft.Office.Interop.PowerPoint;
 
 namespace MelvoVik.PPT2007
 {

@@ -7,7 +7,7 @@ namespace MelvoVik.PPT2007
         public UpDownBars() { }
 
         internal UpDownBars(dynamic _upBars)
-            : base(_upBars)
+            : base((object)_upBars)
         {
             // Reads the bars' name from the wrapped chart object; the value is discarded, so only
             // the read itself happens here.

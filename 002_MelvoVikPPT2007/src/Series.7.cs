@@ -1,8 +1,0 @@
-using System.Dynamic;
-
-namespace MelvoVik.PPT2007
-{
-    public partial class Series : ChartElement
-    {
-    }
-}
