@@ -33,8 +33,8 @@ namespace MelvoVik.PPT2007
         {
           { "Left", "가로 좌표" },
           { "Top", "세로 좌표" },
-          { "Right", "너비" },
-          { "Bottom", "높이" },
+          { "Width", "너비" },
+          { "Height", "높이" },
           { "RoundedCorners", "둥근 모서리" },
         };
 
@@ -67,15 +67,14 @@ namespace MelvoVik.PPT2007
         }
 
         /// <summary>
-        /// With no live chart the width is read from the saved value stored under the key "Right",
-        /// which the label table also names as width.
+        /// With no live chart the width is read from the saved value.
         /// </summary>
         public double? Width
         {
             get
             {
                 if (Reference == null)
-                    return GetProperty("Right") as double?;
+                    return GetProperty("Width") as double?;
 
                 else
                     return Common.GetCOMProperty(() => Reference.Width);
@@ -83,14 +82,14 @@ namespace MelvoVik.PPT2007
         }
 
         /// <summary>
-        /// Saved data keeps the height under the key "Bottom", matching its label in the table.
+        /// With no live chart the height is read from the saved value.
         /// </summary>
         public double? Height
         {
             get
             {
                 if (Reference == null)
-                    return GetProperty("Bottom") as double?;
+                    return GetProperty("Height") as double?;
 
                 else
                     return Common.GetCOMProperty(() => Reference.Height);

@@ -48,9 +48,9 @@ namespace MelvoVik.PPT2007
             // Returns a Korean label rather than the raw enum, so callers compare display text.
             get 
             {
-                // Without a live object the saved "Type" entry is returned. A value that is
-                // missing or not a string gives null.
-                return (Reference == null) ? GetProperty("Type") as string : Common.GetCOMProperty(() =>
+                // Without a live object the saved entry is returned. A value that is missing or
+                // not a string gives null.
+                return (Reference == null) ? GetProperty("EndStyle") as string : Common.GetCOMProperty(() =>
                 {
                     // Code 2 means no cap and code 1 means a cap. Any other code, or a failed COM
                     // call, gives null.

@@ -30,15 +30,14 @@ namespace MelvoVik.PPT2007
         }
 
         /// <summary>
-        /// Keys are the stored-data property names, which differ from the public property names for
-        /// width and height.
+        /// Keys are the stored-data property names, which are the public property names.
         /// </summary>
         static Dictionary<string, string> PropertyNames = new Dictionary<string, string>()
         {
             { "Left", "가로 좌표" },
             { "Top", "세로 좌표" },
-            { "Right", "너비" },
-            { "Bottom", "높이" },
+            { "Width", "너비" },
+            { "Height", "높이" },
             { "Position", "범례 위치" },
             { "IncludeInLayout", "차트를 겹치지 않고 범례 표시" }
         };
@@ -80,9 +79,7 @@ namespace MelvoVik.PPT2007
             {
                 if (Reference == null)
                 {
-                    // Stored width is kept under the "Right" key, which PropertyNames labels 너비;
-                    // both must change together.
-                    return GetProperty("Right") as double?;
+                    return GetProperty("Width") as double?;
                 }
                 else
                 {
@@ -96,8 +93,7 @@ namespace MelvoVik.PPT2007
             {
                 if (Reference == null)
                 {
-                    // Stored height is kept under the "Bottom" key, paired with the 높이 label.
-                    return GetProperty("Bottom") as double?;
+                    return GetProperty("Height") as double?;
                 }
                 else
                 {

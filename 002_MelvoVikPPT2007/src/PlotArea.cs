@@ -58,10 +58,8 @@ namespace MelvoVik.PPT2007
         {
             get
             {
-                // Stored width uses the key "Right", and PropertyNames labels "Right" as width;
-                // change both together.
                 if (Reference == null)
-                    return GetProperty("Right") as double?;
+                    return GetProperty("Width") as double?;
                 else
                     return Common.GetCOMProperty(() => { return Reference.Width; }, null);
             }
@@ -71,9 +69,8 @@ namespace MelvoVik.PPT2007
         {
             get
             {
-                // Stored height uses the key "Bottom", matching its height label in PropertyNames.
                 if (Reference == null)
-                    return GetProperty("Bottom") as double?;
+                    return GetProperty("Height") as double?;
                 else
                     return Common.GetCOMProperty(() => { return Reference.Height; }, null);
             }
@@ -87,8 +84,8 @@ namespace MelvoVik.PPT2007
         {
             { "Left", "가로 좌표" },
             { "Top", "세로 좌표" },
-            { "Right", "너비" },
-            { "Bottom", "높이" }
+            { "Width", "너비" },
+            { "Height", "높이" }
         };
     }
 }

@@ -320,7 +320,7 @@ namespace MelvoVik.PPT2007
     {
       get
       {
-        if (this.Reference == null) return this.GetProperty("Left") as float?;
+        if (this.Reference == null) return (float?)(this.GetProperty("Left") as double?);
         return Common.GetCOMProperty(() =>
         {
           return this.Reference.Left;
@@ -335,7 +335,7 @@ namespace MelvoVik.PPT2007
     {
       get
       {
-        if (this.Reference == null) return this.GetProperty("Top") as float?;
+        if (this.Reference == null) return (float?)(this.GetProperty("Top") as double?);
         return Common.GetCOMProperty(() =>
         {
           return this.Reference.Top;
@@ -350,7 +350,7 @@ namespace MelvoVik.PPT2007
     {
       get
       {
-        if (this.Reference == null) return this.GetProperty("Width") as float?;
+        if (this.Reference == null) return (float?)(this.GetProperty("Width") as double?);
         return Common.GetCOMProperty(() =>
         {
           return this.Reference.Width;
@@ -365,7 +365,7 @@ namespace MelvoVik.PPT2007
     {
       get
       {
-        if (this.Reference == null) return this.GetProperty("Height") as float?;
+        if (this.Reference == null) return (float?)(this.GetProperty("Height") as double?);
         return Common.GetCOMProperty(() =>
         {
           return this.Reference.Height;
@@ -986,8 +986,8 @@ namespace MelvoVik.PPT2007
       { "SmartArtStyle", "스마트아트 스타일" },
       { "Left", "가로 좌표" },
       { "Top", "세로 좌표" },
-      { "Right", "너비" },
-      { "Bottom", "높이" },
+      { "Width", "너비" },
+      { "Height", "높이" },
       { "Rotation", "회전" },
       { "HorizontalFlip", "가로 반전" },
       { "VerticalFlip", "세로 반전" },

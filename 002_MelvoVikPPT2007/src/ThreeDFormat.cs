@@ -212,9 +212,7 @@ namespace MelvoVik.PPT2007
 		{
 			get
 			{
-				// The saved key for this value is "Preset", not "LightingPreset"; saved data must
-				// keep that name.
-				if (this.Reference == null) return this.GetProperty("Preset") as string;
+				if (this.Reference == null) return this.GetProperty("LightingPreset") as string;
 				return OfficeInterop.Common.GetCOMProperty(() => OfficeInterop.ThreeDFormat.GetLightingPreset(this.Reference.PresetLighting), null);
 			}
 		}
