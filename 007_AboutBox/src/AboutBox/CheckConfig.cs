@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using MelvoVik.CheckModel;
-using MelvoVik.Extensions;
 
 namespace AboutBox
 {

@@ -175,7 +175,7 @@ namespace MelvoVik
             csp.FromXmlString(szPrivateKey);
             byte[] input = System.Convert.FromBase64String(szValue);
             byte[] output = csp.Decrypt(input, false);
-            return System.Text.Encoding.UTF8.GetString(output);
+            return System.Text.Encoding.Unicode.GetString(output);
         }
 
         public static string GenerateRSAKey(bool hasPrivateKey)
