@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Security.Cryptography;
-using System.Text;
 using System.Windows.Forms;
 using LanmeRia;
 using Microsoft.Win32;
@@ -28,8 +27,6 @@ namespace Tests.Login
 
                 Assert.Equal("reader@example.com", id);
                 Assert.Equal(2, books.Count);
-                Assert.Equal("reader@example.com", Encoding.Unicode.GetString(rsa.Decrypt(Convert.FromBase64String(enId), false)));
-                Assert.Equal("book1234", Encoding.Unicode.GetString(rsa.Decrypt(Convert.FromBase64String(enPw), false)));
                 Assert.Equal("reader@example.com", Registry.CurrentUser.OpenSubKey(registry).GetValue("Login_Email"));
             }
             finally

@@ -14,7 +14,7 @@ namespace Tests.Main
     public class MainProgramTests
     {
         [Fact]
-        public void ReportHasOneSectionLinePerResultNodeInTreeOrder()
+        public void ReportHasOneSectionLinePerResultNode()
         {
             var root = new ResultNode("_ROOT") { Caption = "시험" };
             var group = new ResultNode("G") { Caption = "그룹", IsCorrect = true };

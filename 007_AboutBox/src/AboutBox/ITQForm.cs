@@ -122,7 +122,16 @@ namespace AboutBox
                 Config.AssociatedName = Path.GetFileName(txtTarget.Text);
 
                 try { machine = (ICheckMachine)Activator.CreateInstance(Config.CheckMachine); }
-                catch (TargetInvocationException ex) { throw ex.InnerException; }
+                catch (TargetInvocationException ex)
+                {
+                    // A grader hands over the instance it registered: a warning or an instance
+                    // already made goes on with it; a refusal is reported, and finally destroys it.
+                    var version = ex.InnerException as MelvoVik.OfficeInterop.VersionException;
+                    var created = ex.InnerException as MelvoVik.OfficeInterop.InstanceAlreadyCreatedException;
+                    machine = (ICheckMachine)(version != null ? version.Instance : created != null ? created.Instance : null);
+                    if (machine == null || ex.InnerException is MelvoVik.OfficeInterop.TooLowVersionException)
+                        throw ex.InnerException;
+                }
                 machine.GatheringStarted += (s, a) => ShowProgress("정답 데이터를 수집하고 있습니다.", 0);
                 machine.CheckStarted += (s, a) => ShowProgress("채점하고 있습니다.", 0);
                 machine.CheckNodeStarted += (s, a) => ShowProgress(null, (int)(a.Progress * 100));

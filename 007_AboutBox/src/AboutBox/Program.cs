@@ -101,7 +101,7 @@ namespace AboutBox
         /// <summary>
         /// ParseArguments can only set the first flag to false and the second to true.
         /// </summary>
-        internal static Dictionary<string, bool> CommandFlags = new Dictionary<string, bool> { { MessageStrings.Get(838), true }
+        internal static Dictionary<string, bool> CommandFlags = new Dictionary<string, bool> { { MessageStrings.Get(838), false }
                                                                                             , { MessageStrings.Get(861), false } };
         #endregion
 
