@@ -10,13 +10,14 @@ namespace Microsoft.Office.Interop.PowerPoint
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("91493483-5A91-11CF-8700-00AA0060263B")]
     [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
+    [global::System.Runtime.InteropServices.InterfaceTypeAttribute(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     public interface ThreeDFormat
     {
         /// <summary>
         /// Each dispatch ID must equal the type library's value for that member, or calls reach a
         /// different member or fail. A property's get and set share one ID because COM pairs them
-        /// as one dispatch member. Keep the declaration order, since calls through the interface
-        /// table depend on it.
+        /// as one dispatch member. Calls go through IDispatch by these IDs, since the interface
+        /// lists only the members used.
         /// </summary>
         [global::System.Runtime.InteropServices.DispIdAttribute(100)]
         float Depth

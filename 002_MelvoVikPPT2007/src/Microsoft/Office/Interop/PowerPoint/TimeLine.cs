@@ -9,6 +9,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("914934DC-5A91-11CF-8700-00AA0060263B")]
     [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
+    [global::System.Runtime.InteropServices.InterfaceTypeAttribute(global::System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     public interface TimeLine
     {
         /// <summary>
