@@ -43,7 +43,7 @@ namespace MelvoVik.PPT2007
                     SetProperty("FontName", null);
                 }
 
-                SetProperty("FontSize", font.Size);
+                SetProperty("FontSize", font.Size?[0]);
                 SetProperty("FontStyle", font.FontStyle);
                 SetProperty("FontColor", font.Color);
             }
@@ -73,7 +73,7 @@ namespace MelvoVik.PPT2007
             {
                 FontName fontName = font.Name;
                 SetProperty("FontName", fontName != null && fontName.Names.Count > 0 ? fontName.Names[0] : null);
-                SetProperty("FontSize", font.Size);
+                SetProperty("FontSize", font.Size?[0]);
                 SetProperty("FontStyle", font.FontStyle);
                 SetProperty("FontColor", font.Color);
             }

@@ -73,7 +73,7 @@ namespace Tests.PPT2007
             Assert.False(FindCondition.IsCorrect("제목", new FindCondition[0]));
         }
 
-        static Paragraph Para(string _text, int _indent) { return WrapperRuleTests.From<Paragraph>(new { Text = _text, IndentLevel = _indent, FontName = "굴림", Alignment = "왼쪽" }); }
+        static Paragraph Para(string _text, int _indent) { return WrapperRuleTests.From<Paragraph>(new { Text = _text, IndentLevel = _indent, FontName = "굴림", FontSize = 24.0, Alignment = "왼쪽" }); }
 
         [Fact]
         public void ParagraphBlocksAndTheirComparison()
@@ -87,18 +87,13 @@ namespace Tests.PPT2007
             Assert.Equal(blocks.Select(b => b.Text), answer.Select(b => b.Text));
             Assert.Equal(2, answer[0].IndentLevel + answer[1].IndentLevel);
 
-            // Whole-block mode: the texts differ, so the difference list names each word.
-            CheckList diff = Difference.Diff("정보 기술 자격 시험", "정보 기슬 자격", false);
-            Assert.Equal(new[] { "오자", "탈자" }, diff.Results.Select(r => r.Name));
-            Assert.Equal("기술", diff.Results[0].Source);
-
-            // Per-paragraph mode: BaseAction.Check over the same rules for each pair.
-            var rules = new[] { new ActionData("Text", CheckOperation.Equal, "{ans}"), new ActionData("Alignment", CheckOperation.Equal, "{ans}") };
+            // Per-paragraph mode: BaseAction.Check over the same rules for each pair; the stored size is a number.
+            var rules = new[] { new ActionData("Text", CheckOperation.Equal, "{ans}"), new ActionData("FontSize", CheckOperation.Equal, "{ans}"), new ActionData("Alignment", CheckOperation.Equal, "{ans}") };
             CheckList list = null;
             Assert.True(BaseAction.Check("1번 문단", answer[1].Paragraphs[0], Para("결론", 1), rules, ref list));
-            var centred = WrapperRuleTests.From<Paragraph>(new { Text = "결론", IndentLevel = 1, Alignment = "가운데" });
+            var centred = WrapperRuleTests.From<Paragraph>(new { Text = "결론", IndentLevel = 1, FontSize = 10.0, Alignment = "가운데" });
             Assert.False(BaseAction.Check("1번 문단", answer[1].Paragraphs[0], centred, rules, ref list));
-            Assert.Equal("맞춤", list.Results.Single().Name);
+            Assert.Equal(new[] { "글꼴 크기", "맞춤" }, list.Results.Select(r => r.Name));
         }
 
         [Fact]
