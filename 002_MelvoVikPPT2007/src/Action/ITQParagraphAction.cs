@@ -228,6 +228,10 @@ namespace MelvoVik.PPT2007.Action
 					value = null;
 				}
                 var myShapes = finder.FindShapes(method, value, orderBy);
+                // With a Method, a ShapeIndex keeps only the ShapeIndex-th shape (1-based), the one
+                // Get gathered from.
+                if (isFind && param.ShapeIndex != 0)
+                    myShapes = myShapes.Skip(param.ShapeIndex - 1).Take(1).ToList();
                 var myBlocks = new List<ParaBlock>();
                 foreach(var tmp in myShapes)
                 {
