@@ -245,11 +245,7 @@ namespace MelvoVik.PPT2007.Action
                 {
                     List<Shape> shapes = sFind.FindShapes(null, null, orderBy);
                     // A nonzero ShapeIndex stores the one shape (1-based) that Check reads.
-                    if (param.ShapeIndex != 0)
-                    {
-                        if (shapes.Count < param.ShapeIndex) throw new CheckErrorException(string.Format("정답 파일의 {0}에서 {1}개째 도형을 찾을 수 없습니다.", sName, param.ShapeIndex));
-                        return shapes[param.ShapeIndex - 1].Serialize(properties);
-                    }
+                    if (param.ShapeIndex != 0) return shapes[param.ShapeIndex - 1].Serialize(properties);
                     StringBuilder builder = new StringBuilder();
                     builder.Append("[");
                     foreach (Shape target in shapes)
