@@ -243,9 +243,12 @@ namespace MelvoVik.PPT2007.Action
                 }
                 else
                 {
+                    List<Shape> shapes = sFind.FindShapes(null, null, orderBy);
+                    // A nonzero ShapeIndex stores the one shape (1-based) that Check reads.
+                    if (param.ShapeIndex != 0) return shapes[param.ShapeIndex - 1].Serialize(properties);
                     StringBuilder builder = new StringBuilder();
                     builder.Append("[");
-                    foreach (Shape target in sFind.FindShapes(null, null, orderBy))
+                    foreach (Shape target in shapes)
                     {
                         builder.Append(target.Serialize(properties));
                         builder.Append(",");
