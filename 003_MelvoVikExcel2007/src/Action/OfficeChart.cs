@@ -160,7 +160,7 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
-                    chart = ws.GetCharts().First();
+                    chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
                 }
@@ -216,7 +216,7 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
-                    chart = ws.GetCharts().First();
+                    chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
                 }
@@ -249,7 +249,7 @@ namespace MelvoVik.Excel2007.Action
                     // message.
                     if (worksheet == null && index == null)
                         throw new InvalidIndexException(null);
-                    chart = worksheet.GetCharts().First();
+                    chart = worksheet.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
                 }
@@ -386,7 +386,7 @@ namespace MelvoVik.Excel2007.Action
                     Worksheet ws = param.Worksheet;
                     if (ws == null && index == null)
                         throw new InvalidIndexException(null);
-                    chart = ws.GetCharts().First();
+                    chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
                 }
@@ -450,7 +450,7 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
-                    chart = ws.GetCharts().First();
+                    chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
                 }
@@ -484,7 +484,7 @@ namespace MelvoVik.Excel2007.Action
                     Worksheet worksheet = param.Worksheet;
                     if (worksheet == null && index == null)
                         throw new InvalidIndexException(null);
-                    chart = worksheet.GetCharts().First();
+                    chart = worksheet.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
                 }
