@@ -259,7 +259,7 @@ Namespace Microsoft.Office.Interop.Excel
     <ComImport, Guid("9922bde2-9fc7-5d61-9852-5e52aecc00b7")>
     Public Interface FormatColor
         <Dynamic> Property Color As <Dynamic> Object
-        <Dynamic> Property ColorIndex As <Dynamic> Object
+        Property ColorIndex As XlColorIndex
         <Dynamic> Property ThemeColor As <Dynamic> Object
     End Interface
 
@@ -755,7 +755,7 @@ Namespace Microsoft.Office.Interop.Excel
         ReadOnly Property Nodes As ShapeNodes
         ReadOnly Property OLEFormat As OLEFormat
         Property OnAction As String
-        <Dynamic> Property Placement As <Dynamic> Object
+        Property Placement As XlPlacement
         ReadOnly Property Reflection As ReflectionFormat
         Property Rotation As Single
         ReadOnly Property Shadow As ShadowFormat
@@ -944,7 +944,7 @@ Namespace Microsoft.Office.Interop.Excel
     <ComImport, Guid("569ad4e9-decc-5868-acc2-ce0b4c531ae6")>
     Public Interface ColorStop
         <Dynamic> Property Color As <Dynamic> Object
-        <Dynamic> Property ThemeColor As <Dynamic> Object
+        Property ThemeColor As Integer
     End Interface
 
     <ComImport, Guid("991f8869-55ba-5ada-b0b2-ea88719be6c9")>
