@@ -282,7 +282,7 @@ namespace MelvoVik.Excel2007
             get
             {
                 if (Reference == null)
-                    return GetProperty("Left") as Single?;
+                    return (Single?)(GetProperty("Left") as double?);
 
                 return OfficeInterop.Common.GetCOMProperty(() =>
                 {
@@ -296,7 +296,7 @@ namespace MelvoVik.Excel2007
             get
             {
                 if (Reference == null)
-                    return GetProperty("Top") as Single?;
+                    return (Single?)(GetProperty("Top") as double?);
 
                 return OfficeInterop.Common.GetCOMProperty(() =>
                 {
@@ -310,7 +310,7 @@ namespace MelvoVik.Excel2007
             get
             {
                 if (Reference == null)
-                    return GetProperty("Width") as Single?;
+                    return (Single?)(GetProperty("Width") as double?);
 
                 return OfficeInterop.Common.GetCOMProperty(() =>
                 {
@@ -324,7 +324,7 @@ namespace MelvoVik.Excel2007
             get
             {
                 if (Reference == null)
-                    return GetProperty("Height") as Single?;
+                    return (Single?)(GetProperty("Height") as double?);
 
                 return OfficeInterop.Common.GetCOMProperty(() =>
                 {

@@ -98,6 +98,11 @@ namespace Tests.Excel
             Assert.True(Check(Placed("제목", 2, 2), Placed("제목", 3, 1), rules, out list));
             Assert.False(Check(Placed("제목", 2, 2), Placed("제목", 4, 2), rules, out list));
             Assert.Contains("위치가 일치하지 않습니다.", list);
+
+            // Position and size are stored as floats and come back from the answer JSON as doubles.
+            Assert.False(Check(Stored<Shape>("Left", 10.5f, "Height", 40f), Stored<Shape>("Left", 10.5f, "Height", 42.5f), Equal("Left", "Height"), out list));
+            Assert.Contains("42.5", list);
+            Assert.DoesNotContain("10.5", list);
         }
 
         [Fact]
