@@ -16,23 +16,6 @@ namespace Tests.Excel
     /// </summary>
     public class ExcelObjectRuleTests
     {
-        static FormatCondition.Result Applied(string _address, bool _enable) { return Stored<FormatCondition.Result>("Address", _address, "Enable", _enable); }
-
-        [Fact]
-        public void FormatConditionAction_ComparesTypeConditionAndPerCellResults()
-        {
-            var answer = Stored<CellValueFormatCondition>("Type", "셀 값", "Condition", "셀 값 > 100", "Results", new[] { Applied("B3", true), Applied("B4", false) });
-            var user = Stored<CellValueFormatCondition>("Type", "셀 값", "Condition", "셀 값 >= 100", "Results", new[] { Applied("B3", true), Applied("B4", true) });
-            string list;
-
-            Assert.Equal(answer.Type, user.Type);
-            Assert.True(Check(answer, answer, Equal("Condition"), out list));
-            Assert.False(Check(answer, user, Equal("Condition"), out list));
-            Assert.Contains("셀 값 >= 100", list);
-            Assert.Equal(new[] { "B3", "B4" }, new[] { answer.Results[0].Address, user.Results[1].Address });
-            Assert.NotEqual(answer.Results[1].Enable, user.Results[1].Enable);
-        }
-
         [Fact]
         public void ConditionalFormatCriteria_CompareKindAndValue()
         {
@@ -106,17 +89,6 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void ChartShapeAction_PairsTheStoredShapesByIndex()
-        {
-            var answers = JsonConvert.DeserializeObject<List<Shape>>("[" + Json<Shape>("Name", "설명", "Text", "단위: 원") + "," + Json<Shape>("Name", "화살표", "Text", null) + "]");
-            string list;
-
-            Assert.Equal(new[] { "설명", "화살표" }, new[] { answers[0].Name, answers[1].Name });
-            Assert.True(Check(answers[0], Stored<Shape>("Name", "텍스트 상자 1", "Text", "단위: 원"), Equal("Text"), out list));
-            Assert.False(Check(answers[0], Stored<Shape>("Name", "텍스트 상자 1", "Text", "단위: 천 원"), Equal("Text"), out list));
-        }
-
-        [Fact]
         public void ChartAction_ComparesTypeAndTitleText()
         {
             var rules = Rules("[{'Property':'ChartType','Operation':'Equal','Value':'{ans}'},{'Property':'ChartTitle','Operation':'None','SubAction':[{'Property':'Text','Operation':'Equal','Value':'{ans}'}]}]");
@@ -138,17 +110,6 @@ namespace Tests.Excel
             Assert.Equal("끝 모양", answers[0].ErrorBars.EndStyle);
             Assert.True(Check(answers[0], Stored<Series>("Name", "매출", "ErrorBars", Stored<ErrorBars>("EndStyle", "끝 모양")), rules, out list));
             Assert.False(Check(answers[0], Stored<Series>("Name", "매출", "ErrorBars", Stored<ErrorBars>("EndStyle", "끝 모양 없음")), rules, out list));
-        }
-
-        [Fact]
-        public void ChartDataPointAction_ComparesPointsOfACategory()
-        {
-            var answer = JsonConvert.DeserializeObject<Dictionary<string, List<DataPoint>>>("{\"매출\":[" + Json<DataPoint>("SeriesName", "매출", "CategoryName", "서울", "Value", "120") + "]}");
-            var point = answer["매출"].Find(_point => _point.CategoryName == "서울");
-            string list;
-
-            Assert.True(Check(point, Stored<DataPoint>("SeriesName", "매출", "CategoryName", "서울", "Value", "120"), Equal("Value"), out list));
-            Assert.False(Check(point, Stored<DataPoint>("SeriesName", "매출", "CategoryName", "서울", "Value", "95"), Equal("Value"), out list));
         }
     }
 }

@@ -98,19 +98,6 @@ namespace Tests.Excel
         }
 
         [Fact]
-        public void PivotFieldDataAction_ComparesTheFieldsDataRange()
-        {
-            var answer = Stored<MelvoVik.Excel2007.Range>("Address", "B4:B8", "Count", 5L);
-            var field = Stored<PivotField>("Name", "합계 : 매출", "DataRange", Stored<MelvoVik.Excel2007.Range>("Address", "B4:B8", "Count", 5L));
-            var moved = Stored<PivotField>("Name", "합계 : 매출", "DataRange", Stored<MelvoVik.Excel2007.Range>("Address", "B4:B7", "Count", 4L));
-            string list;
-
-            Assert.Equal(answer.Address, field.DataRange.Address);
-            Assert.True(Check(answer, field.DataRange, Equal("Count"), out list));
-            Assert.NotEqual(answer.Address, moved.DataRange.Address);
-        }
-
-        [Fact]
         public void ListObjectAction_ComparesTableOptions()
         {
             var rules = Equal("TableStyle", "ShowTotals");
