@@ -101,8 +101,9 @@ namespace MelvoVik.Excel2007
 
         private static MelvoVik.OfficeInterop.Color GetCriterionColor(Microsoft.Office.Interop.Excel.ColorScaleCriterion _criterion)
         {
-            // ColorIndex is an XlColorIndex, so the DBNull test never matches; the switch records
-            // an automatic threshold colour as Auto and no colour as None.
+            // A threshold whose format colour has no single index reports ColorIndex as DBNull
+            // rather than an XlColorIndex, so it must be caught before the switch, which would
+            // otherwise compare DBNull against enum values; such a threshold is recorded as Auto.
             if(_criterion.FormatColor.ColorIndex.GetType()==typeof(System.DBNull))
                 return MelvoVik.OfficeInterop.Color.Auto;
             switch(_criterion.FormatColor.ColorIndex)
