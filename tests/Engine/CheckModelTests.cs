@@ -32,7 +32,7 @@ namespace Tests.Engine
             var cell = JsonConvert.DeserializeObject<string>(_params);
             Calls.Add("get " + cell);
             _json = JsonConvert.SerializeObject(Document[cell]);
-            return true;
+            return Document[cell] != null;
         }
 
         public bool Run(string _action, string _params, string _data, out string _json) { _json = null; return true; }
@@ -76,6 +76,11 @@ namespace Tests.Engine
             single.AddTag("ITQ");
             single.AddAction(new CheckAction(CheckAction.ActionType.Check, CheckAction.ActionOperator.And, "CellAction") { Params = "\"C1\"", Data = ValueRule });
             return cf;
+        }
+
+        static CheckAction CellCheck(string _cell, CheckAction.ActionOperator _op = CheckAction.ActionOperator.And)
+        {
+            return new CheckAction(CheckAction.ActionType.Check, _op, "CellAction") { Params = JsonConvert.SerializeObject(_cell), Data = ValueRule };
         }
 
         static CheckModel.Parameter Documents(Dictionary<string, string> _source, Dictionary<string, string> _target)
@@ -126,6 +131,36 @@ namespace Tests.Engine
             var again = CheckModel.Check(machine, Documents(null, user), BuildModel(), new DataFile(path));
             Assert.Equal(new[] { "begin2", "end2" }, machine.Calls);
             Assert.Equal(15, again.Score);
+        }
+
+        [Fact]
+        public void OrActionsGroupDataPenaltyAndDefaultScoreAreScored()
+        {
+            // OR: [A1, Or B1]. GRP: one group [Run giving null, A1, Or B1]; A1 can't be gathered
+            // from the answer. G: DefaultScore 5 and item G1 (C1). P: penalty 3 (D1).
+            var cf = new CheckFile { Caption = "Demo", Program = "Test" };
+            var either = (CheckNode)cf.AddNode(new CheckNode("OR", "or", 10));
+            either.AddAction(CellCheck("A1"));
+            either.AddAction(CellCheck("B1", CheckAction.ActionOperator.Or));
+            var group = new CheckAction(CheckAction.ActionType.Group, CheckAction.ActionOperator.And, "Group");
+            group.AddAction(new CheckAction(CheckAction.ActionType.Run, CheckAction.ActionOperator.And, "Run"));
+            group.AddAction(CellCheck("A1"));
+            group.AddAction(CellCheck("B1", CheckAction.ActionOperator.Or));
+            ((CheckNode)cf.AddNode(new CheckNode("GRP", "group", 10))).AddAction(group);
+            var g = (CheckNode)cf.AddNode(new CheckNode("G", "group") { DefaultScore = 5 });
+            ((CheckNode)g.AddNode(new CheckNode("G1", "item", 10))).AddAction(CellCheck("C1"));
+            ((CheckNode)cf.AddNode(new CheckNode("P", "penalty", 3) { IsScoreNegative = true })).AddAction(CellCheck("D1"));
+            var answer = new Dictionary<string, string> { { "A1", null }, { "B1", "b" }, { "C1", "c" }, { "D1", "d" } };
+
+            var user = new Dictionary<string, string> { { "A1", "x" }, { "B1", "b" }, { "C1", "c" }, { "D1", "x" } };
+            var result = CheckModel.Check(new DictionaryMachine(), Documents(answer, user), cf, null);
+            var scores = result.TraversePreorder.Cast<ResultNode>().Select(n => n.Score);
+            Assert.Equal(new[] { 32, 10, 10, 15, 10, -3 }, scores);
+            Assert.Equal(35, result.MaxScore);
+
+            user["B1"] = "x"; user["D1"] = "d";
+            result = CheckModel.Check(new DictionaryMachine(), Documents(answer, user), cf, null);
+            Assert.Equal(15, result.Score);
         }
     }
 }

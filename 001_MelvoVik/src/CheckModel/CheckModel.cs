@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Newtonsoft.Json;
 
@@ -108,7 +109,7 @@ namespace MelvoVik.CheckModel
                                 break;
                             case CheckAction.ActionOperator.Or:
                                 // || short-circuits, so an Or action runs only when flag is
-                                // already false, and the loop breaks before that happens.
+                                // false; actions read left to right: ((A and B) or C).
                                 flag = flag || DoActionOnTwoPass(_delegate, action, strData, out result);
                                 break;
                         }
@@ -116,9 +117,9 @@ namespace MelvoVik.CheckModel
 
                     if (result != null) newNode.AddResult(result);
 
-                    // The first false result ends the node, so the actions after it are neither
-                    // run nor recorded.
-                    if (!flag) break;
+                    // A false result ends the node unless an Or action follows, so the actions
+                    // after it are neither run nor recorded.
+                    if (!flag && !node.Actions.Skip(nExecute + 1).Any(a => a.Operator == CheckAction.ActionOperator.Or)) break;
                     nExecute++;
                 }
                 
@@ -166,6 +167,8 @@ namespace MelvoVik.CheckModel
                         }
                     }
                 }
+                // A correct group starts with its DefaultScore; its children's scores add to it.
+                else if (node.Type == CheckNode.NodeType.Group && newNode.IsCorrect) newNode.Score = node.DefaultScore;
 
                 _delegate.OnEndNode(newNode);
 
@@ -210,8 +213,8 @@ namespace MelvoVik.CheckModel
                     int nExecute = 0;
                     foreach (CheckAction action in _action.Group)
                     {
-                        // The result string is overwritten by each action; only the non-null
-                        // strings collected in lstResult survive.
+                        // The result string is overwritten by each action; every member's string,
+                        // null included, is kept in lstResult at the member's position.
                         if (nExecute == 0) execRes = DoActionOnOnePass(_delegate, action, out _jsonResult);
                         else
                         {
@@ -228,14 +231,12 @@ namespace MelvoVik.CheckModel
                             }
                         }
 
-                        if (_jsonResult != null) lstResult.Add(_jsonResult);
-
-                        if (!execRes) break;
+                        lstResult.Add(_jsonResult);
                         nExecute++;
                     }
 
-                    // A group's data is a JSON array of its members' strings, which the second
-                    // pass splits back by index.
+                    // A group's data is a JSON array of all its members' strings, which the
+                    // second pass splits back by index.
                     _jsonResult = lstResult.Count > 0 ? JsonConvert.SerializeObject(lstResult) : null;
                     break;
             }
@@ -272,14 +273,15 @@ namespace MelvoVik.CheckModel
                     int nExecute = 0;
                     foreach (CheckAction action in _action.Group)
                     {
+                        // A skipped member records an empty result, not the one before it.
+                        _jsonResult = string.Empty;
                         if (nExecute == 0) execRes = DoActionOnTwoPass(_delegate, action, datas[nExecute], out _jsonResult);
                         else
                         {
                             switch (action.Operator)
                             {
                                 case CheckAction.ActionOperator.And:
-                                    // An And member is skipped once the group has failed, and the
-                                    // loop breaks before any such member is reached.
+                                    // An And member is skipped once the group has failed.
                                     execRes = execRes && DoActionOnTwoPass(_delegate, action, datas[nExecute], out _jsonResult);
                                     break;
                                 case CheckAction.ActionOperator.Or:
@@ -290,7 +292,7 @@ namespace MelvoVik.CheckModel
                         }
 
                         if (_jsonResult != null) lstResult.Add(_jsonResult);
-                        if (!execRes) break;
+                        if (!execRes && !_action.Group.Skip(nExecute + 1).Any(a => a.Operator == CheckAction.ActionOperator.Or)) break;
                         nExecute++;
                     }
 

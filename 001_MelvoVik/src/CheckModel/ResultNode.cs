@@ -170,17 +170,17 @@ namespace MelvoVik.CheckModel
             ResultNode node = _node as ResultNode;
             if (node == null) throw new ArgumentException("ResultNode 형식이 아닙니다.", "_node");
 
-            // A child with no maximum acts as a condition: a failing child zeroes the parent's
-            // score, and a passing one gives the parent its MaxScore.
-            if (node.MaxScore == 0)
+            // A child with no maximum that is not a penalty acts as a condition: a failing child
+            // zeroes the parent's score, and a passing one gives the parent its MaxScore.
+            if (node.MaxScore == 0 && node.Reference?.IsScoreNegative != true)
             {
                 IsCorrect = IsCorrect && node.IsCorrect;
                 Score = IsCorrect ? MaxScore : 0;
             }
             else
             {
-                // A scored child's points are added to the parent only when it is attached; later
-                // changes to it reach the parent through the Score setter.
+                // A scored or penalty child's points are added to the parent only when it is
+                // attached; later changes to it reach the parent through the Score setter.
                 Score += node.Score;
             }
 
