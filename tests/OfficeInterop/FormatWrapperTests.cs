@@ -51,6 +51,8 @@ namespace Tests.OfficeInterop
             Assert.Equal("정답과 다릅니다.", stored.Check(CheckOperation.Equal, Red).Results.Single().Reason);
             Assert.True(stored.Check(CheckOperation.NotEqual, Accent1).HasResult);
             Assert.Throws<CheckErrorException>(() => stored.Check(CheckOperation.GreaterThan, Red));
+            Assert.Equal("정답과 다르지 않습니다.", new SolidColorInfo(Red, 30).Check(CheckOperation.NotEqual, new SolidColorInfo(Red, 30)).Results.Single().Reason);
+            Assert.False(new SolidColorInfo(Red, 30).Check(CheckOperation.NotEqual, new SolidColorInfo(Red, 50)).HasResult);
 
             Assert.Equal("빨강", Red.Name);
             Assert.Equal("RGB(1, 2, 3)", Color.DefaultColorName(0x030201));

@@ -48,11 +48,11 @@ namespace MelvoVik.OfficeInterop
                     r.Add(Color.Check(_op, other.Color));
                     if (Transparency != other.Transparency) r.Add("투명도", Transparency, other.Transparency, "정답과 다릅니다.");
                     break;
-                // NotEqual passes only when something differs, so transparency is reported just
-                // when the colour check also found no difference.
+                // NotEqual passes only when something differs, so the fill is reported just when
+                // the colour check found no difference and the transparency is the same too.
                 case CheckOperation.NotEqual:
                     var color = Color.Check(_op, other.Color);
-                    if (!(bool)color && Transparency != other.Transparency) r.Add("투명도", Transparency, other.Transparency, "정답과 다르지 않습니다.");
+                    if (!(bool)color && Transparency == other.Transparency) r.Add("투명도", Transparency, other.Transparency, "정답과 다르지 않습니다.");
                     break;
                 default:
                     throw new CheckErrorException(_op);
