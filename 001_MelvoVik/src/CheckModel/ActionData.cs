@@ -99,7 +99,12 @@ namespace MelvoVik.CheckModel
 
                 var array = Value as Array;
                 if (array != null)
-                    value = array as object[];
+                {
+                    value = new object[array.Length];
+                    int j = 0;
+                    foreach (var item in array)
+                        value[j++] = ReplaceValue(item, _answer);
+                }
                 else
                 {
                     var jarray = Value as JArray;
