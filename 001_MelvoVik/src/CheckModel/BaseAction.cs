@@ -467,6 +467,8 @@ namespace MelvoVik.CheckModel
                 { CheckOperation.LessEqual,             "정답보다 작거나 같지 않습니다." },
                 { CheckOperation.In,                    "정답에 해당하는 값 중에 하나가 아닙니다." },
                 { CheckOperation.OutOf,                 "정답이 아닌 값 입니다." },
+                { CheckOperation.InOr,                  "정답에 해당하는 값이 하나도 없습니다." },
+                { CheckOperation.OutOfOr,               "정답이 아닌 값이 하나도 없습니다." },
                 { CheckOperation.Include,               "정답에 해당하는 값들을 모두 포함해야 합니다." },
                 { CheckOperation.IncludeOr,             "정답에 해당하는 값들을 하나라도 포함해야 합니다." },
                 { CheckOperation.Exclude,               "정답에 해당하는 값들이 없어야 합니다." },
@@ -696,7 +698,7 @@ namespace MelvoVik.CheckModel
                         if (element == null)
                             continue;
 
-                        if (!element.Equals(_target, StringComparison.CurrentCultureIgnoreCase))
+                        if (element.Equals(_target, StringComparison.CurrentCultureIgnoreCase))
                             return true;
                     }
                     return false;
