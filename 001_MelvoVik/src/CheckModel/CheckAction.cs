@@ -254,6 +254,9 @@ namespace MelvoVik.CheckModel
             if (_index < 0 || _index > lstChildren.Count)
                 throw new ArgumentOutOfRangeException("인덱스");
 
+            if (lstChildren.Count == 0)
+                this.Type = ActionType.Group;
+
             lstChildren.Insert(_index, _action);
             _action.Parent = this;
 
@@ -475,7 +478,7 @@ namespace MelvoVik.CheckModel
 
                             lstChildren.Clear();
                             for (var i = 0; i < len; i++)
-                                lstChildren.Add(new CheckAction(_stream, _version));
+                                AddAction(new CheckAction(_stream, _version));
                             break;
                     }
                     break;
@@ -500,7 +503,7 @@ namespace MelvoVik.CheckModel
 
                             lstChildren.Clear();
                             for (var i = 0; i < len; i++)
-                                lstChildren.Add(new CheckAction(_stream, _version));
+                                AddAction(new CheckAction(_stream, _version));
                             break;
                     }
                     break;
