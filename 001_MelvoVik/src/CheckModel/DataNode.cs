@@ -154,7 +154,7 @@ namespace MelvoVik.CheckModel
         public static void CreateLog(String _filename)
         {
             // Deletes .log files in the target directory last written more than three days ago.
-            ClearLogs(System.IO.Path.GetDirectoryName(_filename));
+            ClearLogs(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(_filename)));
 
             System.IO.FileStream stream = new System.IO.FileStream(_filename, System.IO.FileMode.Create, System.IO.FileAccess.Write);
             System.IO.StreamWriter writer = new System.IO.StreamWriter(stream);
