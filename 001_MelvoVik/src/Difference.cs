@@ -442,7 +442,7 @@ namespace MelvoVik
                                 // Counts tokens with separators included, so "ab cd" is 3 tokens.
                                 int count = pattern.AddValue.Split(false, sep).Length;
 
-                                if(count > 1) count -= pattern.RemoveValue.Count(_char => _char == ' ');
+                                if(count > 1) count -= pattern.AddValue.Count(_char => _char == ' ');
 
                                 checkList.Insert("오자", pattern.AddValue, pattern.RemoveValue, count + "개의 단어를 잘못 입력했습니다.", true);
 
