@@ -56,9 +56,9 @@ namespace MelvoVik
         {
             try
             {
-                // A missing key gives null, and Convert.ToInt32(null) returns 0, not the default;
-                // the default is only used when conversion throws.
-                return Convert.ToInt32(GetProperty(_property));
+                // A missing key gives null, which returns the default, as does a failed conversion.
+                var value = GetProperty(_property);
+                return value == null ? _default : Convert.ToInt32(value);
             }
             catch
             {
@@ -70,8 +70,9 @@ namespace MelvoVik
         {
             try
             {
-                // A missing key therefore gives 0 here rather than null.
-                return Convert.ToInt32(GetProperty(_property));
+                // A missing key gives null here.
+                var value = GetProperty(_property);
+                return value == null ? (int?)null : Convert.ToInt32(value);
             }
             catch
             {
@@ -83,8 +84,9 @@ namespace MelvoVik
         {
             try
             {
-                // As with ints, a missing key gives 0, not NaN.
-                return Convert.ToSingle(GetProperty(_property));
+                // As with ints, a missing key gives the default.
+                var value = GetProperty(_property);
+                return value == null ? _default : Convert.ToSingle(value);
             }
             catch
             {
