@@ -65,6 +65,10 @@ namespace MelvoVik
                 // back to the latest shorter match and restarts after it.
                 if(scriptIndex >= scripts.Length)
                 {
+                    // A match that completed on the last script covers every fallback and is
+                    // yielded after the loop.
+                    if(pattern != null) break;
+
                     tracePattern = traceList.Pop();
                     scriptIndex = traceIndexList.Pop();
 
@@ -75,6 +79,7 @@ namespace MelvoVik
                 }
 
                 prevPattern = pattern;
+                bool isFirst = isNext;
                 pattern = instance.FindPattern(scripts[scriptIndex], isNext, out patternable);
                 isNext = false;
 
@@ -113,6 +118,12 @@ namespace MelvoVik
 
                         continue;
                     }
+
+                    // No run is open any more, so a fresh run starts; the current script is tried
+                    // again unless it already started a run.
+                    isNext = true;
+
+                    if(!isFirst) continue;
                 }
 
                 // A match completed on the previous script, but some pattern is still alive. The
@@ -140,6 +151,8 @@ namespace MelvoVik
             if(isFirst)
             {
                 PatternList.Initialize();
+
+                m_lstPatternable.Clear();
 
                 foreach(var s in PatternList)
                 {
