@@ -394,6 +394,21 @@ namespace MelvoVik.PPT2007.Action
                             if (pointResult.HasData)
                                 seriesResult.AddChild(pointResult);
                         }
+
+                        foreach (DataPoint answerPoint in seriesDataList)
+                        {
+                            if (!pointList.Any(_p => _p.CategoryName == answerPoint.CategoryName))
+                            {
+                                seriesResult.Add(
+                                    String.Format("{0} 계열의 {1}", answerPoint.SeriesName, answerPoint.CategoryName)
+                                    , answerPoint.Value
+                                    , null
+                                    , "데이터가 존재하지 않습니다."
+                                    , false /* 공란은 오답처리 */
+                                    );
+                                pass = false;
+                            }
+                        }
                     }
                     result.AddChild(seriesResult);
                 }
