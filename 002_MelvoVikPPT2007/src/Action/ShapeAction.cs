@@ -72,8 +72,9 @@ namespace MelvoVik.PPT2007.Action
             }
             else if (sl.StartsWith("layout", StringComparison.CurrentCultureIgnoreCase))
             {
-                // Any failure here, whether unparsable digits or a missing slide, is swallowed,
-                // and control falls to the generic invalid-SlideIndex error below.
+                // A missing slide propagates as InvalidIndexException. Any other failure, such as
+                // unparsable digits, is swallowed, and control falls to the generic
+                // invalid-SlideIndex error below.
                 try
                 {
                     int layoutIndex = Convert.ToInt32(sl.Substring(6));
@@ -83,6 +84,7 @@ namespace MelvoVik.PPT2007.Action
                     _name = string.Format("{0} 레이아웃", lLayout.Name);
                     return lLayout;
                 }
+                catch (InvalidIndexException) { throw; }
                 catch { }
             }
             throw new CheckErrorException("SlideIndex 인자가 잘못된 값입니다.");
