@@ -66,7 +66,8 @@ namespace MelvoVik.PPT2007
 
           // Name and Size delegate to their own Check. Style and underline are compared as display
           // strings, so both sides must use the same Korean wording.
-          l.Add(Name.Check(_op, cf.Name));
+          if (Name != null) l.Add(Name.Check(_op, cf.Name));
+          else if (cf.Name != null) l.AddError("글꼴", "없음", cf.Name.Names, "정답과 다릅니다.");
           l.Add(Size.Check(_op, cf.Size));
           if (FontStyle != cf.FontStyle) l.Add("스타일", FontStyle, cf.FontStyle, "정답과 다릅니다.");
           if (Underline != cf.Underline) l.Add("밑줄", Underline, cf.Underline, "정답과 다릅니다.");
@@ -343,9 +344,8 @@ namespace MelvoVik.PPT2007
         var v1 = pi.GetValue(this, null);
         var v2 = pi.GetValue(_font, null);
 
-        // The check is on v1 being a Color, so v2 is assumed to be non-null there as well; a null
-        // v2 would throw at Equals.
-        if (v1 is Color) SetProperty(pi.Name, v2.Equals(Color.Auto) ? v1 : v2);
+        // The check is on v1 being a Color; a null v2 keeps v1, like Color.Auto does.
+        if (v1 is Color) SetProperty(pi.Name, (v2 == null || v2.Equals(Color.Auto)) ? v1 : v2);
         else SetProperty(pi.Name, (v2 == null) ? v1 : v2);
       }
       Disposing();
