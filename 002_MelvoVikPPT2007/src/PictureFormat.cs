@@ -107,9 +107,10 @@ namespace MelvoVik.PPT2007
 					// The message names no edge and gives no values, so the expected and actual
 					// values are passed as null.
 					if (CTDifference > 30 || CLDifference > 30 || CRDifference > 30 || CBDifference > 30) Result.Add("자르기 영역", null, null, "자르기 영역이 정답과 많이 다릅니다.", false);
-					// TransparencyColor is dereferenced without a null check, and its result is
-					// relabelled from "색" to "투명색".
-					Result.Add(TransparencyColor.Check(_op, Value.TransparencyColor).ReplaceName("색", "투명색"));
+					// TransparencyColor is compared only when the expected color is present, and its
+					// result is relabelled from "색" to "투명색".
+					MelvoVik.OfficeInterop.Color ExpectedTransparencyColor = TransparencyColor;
+					if (ExpectedTransparencyColor != null) Result.Add(ExpectedTransparencyColor.Check(_op, Value.TransparencyColor).ReplaceName("색", "투명색"));
 					break;
 				default: throw new CheckModel.CheckErrorException(_op);
 			}
