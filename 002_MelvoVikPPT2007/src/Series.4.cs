@@ -92,7 +92,7 @@ namespace MelvoVik.PPT2007 {
             get {
                 if (Reference == null) {
                     var list = new List<TrendLine>();
-                    foreach ( TrendLine line in GetProperty(nameof(TrendLines)) as Array )
+                    foreach ( TrendLine line in GetProperty(nameof(TrendLines)) as Array ?? new TrendLine[0] )
                         list.Add(line);
                     return list.ToArray();
                 }
