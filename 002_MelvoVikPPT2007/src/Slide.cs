@@ -262,8 +262,9 @@ namespace MelvoVik.PPT2007
 				if (Reference == null)
 				{
 					// Without a live reference the links come from deserialized data; if no
-					// "Hyperlinks" property was stored, ary is null and enumeration throws.
+					// "Hyperlinks" property was stored, nothing is yielded.
 					System.Array ary = GetProperty("Hyperlinks") as System.Array;
+					if (ary != null)
 					foreach (object obj in ary)
 					{
 						Hyperlink hyperlink = (Hyperlink)obj;
@@ -407,9 +408,9 @@ namespace MelvoVik.PPT2007
 
 				foreach (Shape shape in Shapes)
 				{
-					// Only string-typed properties can match; for a non-string property such as
-					// Left the cast gives null and every shape is skipped, so the result is empty.
-					string onlyvalues = info.GetValue(shape, null) as string;
+					// Property values are compared as text; a shape whose value is null is skipped.
+					object value = info.GetValue(shape, null);
+					string onlyvalues = value == null ? null : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
 
 					if (onlyvalues == null)
 						continue;
