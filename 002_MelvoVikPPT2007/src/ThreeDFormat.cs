@@ -73,9 +73,13 @@ namespace MelvoVik.PPT2007
 					}
 					// The color check reports its entries under the name "색"; renaming them keeps
 					// the depth and contour colors apart in the list.
-					r.Add(this.ExtrusionColor.Check(_op, value.ExtrusionColor).ReplaceName("색", "깊이 색"));
+					var extrusionColor = this.ExtrusionColor;
+					if (extrusionColor != null) r.Add(extrusionColor.Check(_op, value.ExtrusionColor).ReplaceName("색", "깊이 색"));
+					else if (value.ExtrusionColor != null) r.Add("깊이 색", "없음", "있음", "정답과 다릅니다.", false);
 					if (this.Depth != value.Depth) r.Add("깊이", this.Depth, value.Depth, "정답과 다릅니다.", false);
-					r.Add(this.ContourColor.Check(_op, value.ContourColor).ReplaceName("색", "외형선 색"));
+					var contourColor = this.ContourColor;
+					if (contourColor != null) r.Add(contourColor.Check(_op, value.ContourColor).ReplaceName("색", "외형선 색"));
+					else if (value.ContourColor != null) r.Add("외형선 색", "없음", "있음", "정답과 다릅니다.", false);
 					if (this.ContourWidth != value.ContourWidth) r.Add("외형선 크기", this.ContourWidth, value.ContourWidth, "정답과 다릅니다.", false);
 					if (this.MaterialPreset != value.MaterialPreset) r.Add("표면 재질", this.MaterialPreset, value.MaterialPreset, "정답과 다릅니다.", false);
 					if (this.LightingPreset != value.LightingPreset) r.Add("조명", this.LightingPreset, value.LightingPreset, "정답과 다릅니다.", false);
