@@ -184,8 +184,8 @@ namespace MelvoVik.PPT2007
                 });
 
                 // 이 값이 null 이면 상위 개체로 가서 글꼴 이름을 반환합니다.
-                if (_result != null && TextFrame == null)
-                    return new FontName(_result);
+                if (TextFrame == null)
+                    return _result == null ? null : new FontName(_result);
 
                 // Example: the run has "Arial" and the parent has ["Gulim"]; the result is
                 // ["Arial", "Gulim"]. If the parent's first name is "Arial", the parent list is
@@ -229,7 +229,7 @@ namespace MelvoVik.PPT2007
                 });
 
                 // 이 값이 null 이면 상위 개체로 가서 글꼴 크기를 반환합니다.
-                if (_result != null && TextFrame == null)
+                if (TextFrame == null)
                     return _result;
 
                 dynamic _prev = TextFrame.Size;
