@@ -531,10 +531,26 @@ namespace MelvoVik.Excel2007
 				{
 					return checkList.AddError("글꼴", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
 				}
-				// Name or Size can be null when the cells are mixed or the COM read fails, and
-				// this call would then throw.
-				checkList.Add(Name.Check(_op, font.Name));
-				checkList.Add(Size.Check(_op, font.Size));
+				// Name or Size can be null when the cells are mixed or the COM read fails; that
+				// case is reported as a difference when the other side has a value.
+				FontName name = Name;
+				FontSize size = Size;
+				if (name != null)
+				{
+					checkList.Add(name.Check(_op, font.Name));
+				}
+				else if (font.Name != null)
+				{
+					checkList.AddError("글꼴", "없음", font.Name.Names, "정답과 다릅니다.");
+				}
+				if (size != null)
+				{
+					checkList.Add(size.Check(_op, font.Size));
+				}
+				else if (font.Size != null)
+				{
+					checkList.AddError("크기", "없음", font.Size.Sizes, "정답과 다릅니다.");
+				}
 				if (FontStyle != font.FontStyle)
 				{
 					checkList.Add("스타일", FontStyle, font.FontStyle, "정답과 다릅니다.", _text: false);
