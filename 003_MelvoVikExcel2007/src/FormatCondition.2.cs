@@ -196,9 +196,9 @@ namespace MelvoVik.Excel2007
             if (obj == null)
                 return false;
             MSExcel.Range appliesTo = obj.AppliesTo;
-            // Row count of the applied range, not its cell count, is the base for percent ranks.
-            // For a 20-row range at 10%, Ceiling(10 * 0.01 * 20) = 2, so RANK must be 2 or less.
-            Int32 beforeHandle = appliesTo.Rows.Count;
+            // Cell count of the applied range is the base for percent ranks.
+            // For a 20-cell range at 10%, Ceiling(10 * 0.01 * 20) = 2, so RANK must be 2 or less.
+            Int32 beforeHandle = appliesTo.Cells.Count;
             // Both addresses are taken in A1 style because the formula text is built with A1
             // references and evaluated on the worksheet.
             String targetAddress = _target.get_Address(System.Type.Missing, System.Type.Missing, MSExcel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing);
