@@ -109,7 +109,7 @@ namespace MelvoVik.Excel2007
                         // Links inside the workbook have no Address, so the SubAddress is prefixed
                         // with a fixed label. The answer key has to store this same combined form
                         // for the two to compare as equal.
-                        if (Reference.Address == null) return "현재 문서: " + Reference.SubAddress;
+                        if (string.IsNullOrEmpty(Reference.Address)) return "현재 문서: " + Reference.SubAddress;
                         return Reference.Address;
                     });
             }
