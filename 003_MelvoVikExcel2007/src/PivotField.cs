@@ -325,16 +325,11 @@ namespace MelvoVik.Excel2007
                 if (IsCalculated) return null;
                 return Common.GetCOMProperty(() =>
                 {
-                    // Subtotals count as present only when the location is top or bottom; any
-                    // other location reads as false.
-                    switch (Reference.LayoutSubtotalLocation)
-                    {
-                        case XlSubtototalLocationType.xlAtTop:
-                        case XlSubtototalLocationType.xlAtBottom:
-                            return true;
-                        default:
-                            return false;
-                    }
+                    // Subtotals count as present only when at least one subtotal function is
+                    // turned on; otherwise this reads as false.
+                    var subtotals = Reference.get_Subtotals(Type.Missing) as Array;
+                    if (subtotals == null) return false;
+                    return subtotals.Cast<object>().Any(s => s is bool && (bool)s);
                 });
             }
         }
