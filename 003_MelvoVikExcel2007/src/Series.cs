@@ -161,7 +161,11 @@ namespace MelvoVik.Excel2007
 			get
 			{
 				if (Reference == null)
-					return (GetProperty("DataPoints") as Array).Cast<DataPoint>().ToArray();
+				{
+					var array = GetProperty("DataPoints") as Array;
+
+					return array == null ? null : array.Cast<DataPoint>().ToArray();
+				}
 
 				return Common.GetCOMProperty(() =>
 					{
@@ -552,7 +556,11 @@ namespace MelvoVik.Excel2007
 			get
 			{
 				if (Reference == null)
-					return (GetProperty("TrendLines") as Array).Cast<TrendLine>().ToArray();
+				{
+					var array = GetProperty("TrendLines") as Array;
+
+					return array == null ? null : array.Cast<TrendLine>().ToArray();
+				}
 
 				return Common.GetCOMProperty(() =>
 					{
