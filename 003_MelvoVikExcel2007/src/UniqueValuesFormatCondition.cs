@@ -150,17 +150,15 @@ namespace MelvoVik.Excel2007
                 case XlDupeUnique.xlUnique:
                     // COUNTIF of the target's value over the range equals 1 only when the target
                     // itself is the sole match, e.g. values 3,5,3 give 1 for 5 and 2 for each 3.
-                    _eval = string.Format("= COUNTIF({0}, {1}) = 1",
-                        _range.get_Address(),
-                        _target.get_Address());
+                    _eval = string.Format("= {0} = 1",
+                        CountIfExpression(_range, _target));
                     break;
 
                 case XlDupeUnique.xlDuplicate:
                     // A count above 1 means at least one other cell in the range holds the same
                     // value; a count of 1 is the target alone.
-                    _eval = string.Format("= COUNTIF({0}, {1}) > 1",
-                        _range.get_Address(),
-                        _target.get_Address());
+                    _eval = string.Format("= {0} > 1",
+                        CountIfExpression(_range, _target));
                     break;
             }
 
@@ -180,6 +178,20 @@ namespace MelvoVik.Excel2007
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        ///     범위의 각 영역에 대한 COUNTIF 합계 수식
+        /// </summary>
+        /// <param name="_range">검사 범위</param>
+        /// <param name="_target">적용 대상 범위</param>
+        /// <returns>수식 문자열</returns>
+        private static string CountIfExpression(Microsoft.Office.Interop.Excel.Range _range, Microsoft.Office.Interop.Excel.Range _target)
+        {
+            string[] _areas = _range.get_Address().Split(',');
+            for (int i = 0; i < _areas.Length; i++)
+                _areas[i] = string.Format("COUNTIF({0}, {1})", _areas[i], _target.get_Address());
+            return "(" + string.Join(" + ", _areas) + ")";
         }
 
         #endregion "privates"
