@@ -396,7 +396,7 @@ namespace MelvoVik.Excel2007
 			Activate();
 			Microsoft.Office.Interop.Excel.ChartObjects charts = Reference.ChartObjects();
 			if (_index < 1 || _index > charts.Count) return null;
-			return new Chart(charts.Item(_index));
+			return new Chart(((Microsoft.Office.Interop.Excel.ChartObject)charts.Item(_index)).Chart);
 		}
 
 		/// <summary>지정된 Worksheet의 PivotTable 개체를 순회하는 열거자를 반환합니다.</summary>
