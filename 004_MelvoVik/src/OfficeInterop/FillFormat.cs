@@ -130,7 +130,7 @@ namespace MelvoVik.OfficeInterop
                             break;
                         case TYPE_PATTERNED: break;
                         case TYPE_GRADIENT:
-                            _list.Add(Gradient.Check(_op, target.Gradient));
+                            if (Gradient != null) _list.Add(Gradient.Check(_op, target.Gradient));
                             break;
                         case TYPE_PICTURE:
                         // Picture and texture fills share one comparison, because the Texture
@@ -239,8 +239,8 @@ namespace MelvoVik.OfficeInterop
                         // individual stops.
                         return new GradientInfo(GradientPresetColor, GradientStyle);
                     case Office.MsoGradientColorType.msoGradientColorMixed:
-                    // A mixed or unrecognised color type gives null. Check then passes null to
-                    // GradientInfo.Check.
+                    // A mixed or unrecognised color type gives null. Check then compares no
+                    // gradient details.
                     default: return null;
                 }
             }
