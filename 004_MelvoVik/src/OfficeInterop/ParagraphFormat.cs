@@ -189,8 +189,8 @@ namespace MelvoVik.OfficeInterop
             {
                 case Microsoft.Office.Core.MsoBaselineAlignment.msoBaselineAlignTop: return "위쪽";
                 case Microsoft.Office.Core.MsoBaselineAlignment.msoBaselineAlignCenter: return "가운데";
-                case Microsoft.Office.Core.MsoBaselineAlignment.msoBaselineAlignFarEast50: return "영어 글꼴 기준선";
-                case Microsoft.Office.Core.MsoBaselineAlignment.msoBaselineAlignBaseline: return "아래쪽";
+                case Microsoft.Office.Core.MsoBaselineAlignment.msoBaselineAlignFarEast50: return "아래쪽";
+                case Microsoft.Office.Core.MsoBaselineAlignment.msoBaselineAlignBaseline: return "영어 글꼴 기준선";
                 case Microsoft.Office.Core.MsoBaselineAlignment.msoBaselineAlignAuto: return "자동";
                 case Microsoft.Office.Core.MsoBaselineAlignment.msoBaselineAlignMixed: return null;
                 default: return _align.ToString();
