@@ -51,6 +51,7 @@ namespace MelvoVik.OfficeInterop
                 // NotEqual passes only when something differs, so the fill is reported just when
                 // the colour check found no difference and the transparency is the same too.
                 case CheckOperation.NotEqual:
+                    if (other == null) break;
                     var color = Color.Check(_op, other.Color);
                     if (!(bool)color && Transparency == other.Transparency) r.Add("투명도", Transparency, other.Transparency, "정답과 다르지 않습니다.");
                     break;
