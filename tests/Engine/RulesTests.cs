@@ -38,6 +38,14 @@ namespace Tests.Engine
         }
 
         [Fact]
+        public void ArrayRulesReportWrongAnswers()
+        {
+            Assert.True(BaseAction.Check("값", CheckOperation.InOr, new[] { "a", "b" }, new[] { "c" }).HasResult);
+            Assert.False(BaseAction.Check("값", CheckOperation.IgnoreCase_OutOf, new[] { "A", "B" }, "c").HasResult);
+            Assert.True(BaseAction.Check("값", CheckOperation.IgnoreCase_OutOf, new[] { "A", "B" }, "b").HasResult);
+        }
+
+        [Fact]
         public void FileWithWrongHeaderIsRefused()
         {
             var path = Path.GetTempFileName();
@@ -59,6 +67,12 @@ namespace Tests.Engine
             Assert.Equal("quikc", list.Results[0].Target);
             Assert.Equal("brown ", list.Results[1].Source);
             Assert.Contains("<span class='insert'>=quick</span>", list.Description);
+
+            list = Difference.Diff("hello world", "hel lo world");
+            Assert.Equal(1, list.Score);
+            Assert.Equal("hel lo", list.Results.Single(i => i.Name == "띄어쓰기 첨자").Target);
+
+            Assert.Equal(2, Difference.Diff("new york city", "new yorkcity").Score);
         }
     }
 }
