@@ -93,7 +93,7 @@ namespace MelvoVik.PPT2007
                         case "무늬":
                             break;
                         case "그라데이션":
-                            cr.Add(Gradient.Check(_op, ff.Gradient));
+                            if (Gradient != null) cr.Add(Gradient.Check(_op, ff.Gradient));
                             break;
                         case "질감":
                         // Picture and texture fills both compare through Texture, because

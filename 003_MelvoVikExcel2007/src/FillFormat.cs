@@ -43,7 +43,7 @@ namespace MelvoVik.Excel2007 {
 					csRet.Add(SolidColor.Check(_op, fill.SolidColor));
 					break;
 				case "그라데이션":
-					csRet.Add(Gradient.Check(_op, fill.Gradient));
+					if (Gradient != null) csRet.Add(Gradient.Check(_op, fill.Gradient));
 					break;
 				// Texture and picture fills share TextureInfo, which carries Type so the two stay
 				// distinct.
