@@ -235,8 +235,8 @@ namespace MelvoVik.PPT2007
             }
         }
         /// <summary>
-        /// ppBaselineAlignBaseline is shown as 아래쪽, the label PowerPoint uses in its dialog. Mixed
-        /// gives null.
+        /// ppBaselineAlignBaseline is shown as 영어 글꼴 기준선 and ppBaselineAlignFarEast50 as 아래쪽,
+        /// the labels PowerPoint uses in its dialog. Mixed gives null.
         /// </summary>
         public static string GetBaselineAlignment(PpBaselineAlignment _align)
         {
@@ -249,9 +249,9 @@ namespace MelvoVik.PPT2007
                 case PpBaselineAlignment.ppBaselineAlignCenter:
                     return @"가운데";
                 case PpBaselineAlignment.ppBaselineAlignBaseline:
-                    return @"아래쪽";
-                case PpBaselineAlignment.ppBaselineAlignFarEast50:
                     return @"영어 글꼴 기준선";
+                case PpBaselineAlignment.ppBaselineAlignFarEast50:
+                    return @"아래쪽";
                 case PpBaselineAlignment.ppBaselineAlignMixed:
                     return null;
                 default:
