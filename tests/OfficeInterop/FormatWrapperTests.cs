@@ -53,6 +53,7 @@ namespace Tests.OfficeInterop
             Assert.Throws<CheckErrorException>(() => stored.Check(CheckOperation.GreaterThan, Red));
             Assert.Equal("정답과 다르지 않습니다.", new SolidColorInfo(Red, 30).Check(CheckOperation.NotEqual, new SolidColorInfo(Red, 30)).Results.Single().Reason);
             Assert.False(new SolidColorInfo(Red, 30).Check(CheckOperation.NotEqual, new SolidColorInfo(Red, 50)).HasResult);
+            Assert.False(new SolidColorInfo(Red, 30).Check(CheckOperation.NotEqual, null).HasResult);
 
             Assert.Equal("빨강", Red.Name);
             Assert.Equal("RGB(1, 2, 3)", Color.DefaultColorName(0x030201));
@@ -69,6 +70,8 @@ namespace Tests.OfficeInterop
             Assert.Equal("종류", Solid(Red).Check(CheckOperation.Equal, other).Results.Single().Name);
             Assert.False(Solid(Red).Check(CheckOperation.NotEqual, other).HasResult);
             Assert.Throws<CheckErrorException>(() => Solid(Red).Check(CheckOperation.Include, other));
+            var gradient = Stored<FillFormat>("Type", FillFormat.TYPE_GRADIENT);
+            Assert.False(gradient.Check(CheckOperation.Equal, gradient).HasResult);
         }
 
         [Fact]
