@@ -84,7 +84,7 @@ namespace MelvoVik.Excel2007.Action
             }
             catch (InvalidIndexException e)
             {
-                throw new CheckErrorException($"'{param["Worksheet"]}' 차트가 존재하지 않습니다.");
+                throw new CheckErrorException($"'{e.Index}' 차트가 존재하지 않습니다.");
             }
         }
 

@@ -49,7 +49,7 @@ namespace MelvoVik.Excel2007.Action
             {
                 // Any failure to find the chart is turned into a check error that names the
                 // requested sheet.
-                throw new CheckErrorException(string.Format("'{0}' 차트가 존재하지 않습니다.", param["Worksheet"]));
+                throw new CheckErrorException(string.Format("'{0}' 차트가 존재하지 않습니다.", param.GetParameter("Worksheet")));
             }
             catch (Exception e)
             {
@@ -74,7 +74,7 @@ namespace MelvoVik.Excel2007.Action
             }
             catch (InvalidIndexException)
             {
-                throw new CheckErrorException(string.Format("'{0}' 차트가 존재하지 않습니다.", param["Worksheet"]));
+                throw new CheckErrorException(string.Format("'{0}' 차트가 존재하지 않습니다.", param.GetParameter("Worksheet")));
             }
         }
         public bool Check(Excel _instance, string _json_in_param, string _json_in_data, string _json_in_answer, out string _json_out_result)
@@ -160,6 +160,8 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
+                    if (ws == null && index == null)
+                        throw new InvalidIndexException(null);
                     chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
@@ -199,7 +201,7 @@ namespace MelvoVik.Excel2007.Action
             }
             catch (InvalidIndexException)
             {
-                throw new CheckErrorException(string.Format("'{0}' 시트에 차트가 존재하지 않습니다.", param["Worksheet"]));
+                throw new CheckErrorException(string.Format("'{0}' 시트에 차트가 존재하지 않습니다.", param.GetParameter("Worksheet")));
             }
         }
         public string Run(Excel _instance, string _json_in_param, string _json_in_data)
@@ -216,6 +218,8 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
+                    if (ws == null && index == null)
+                        throw new InvalidIndexException(null);
                     chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
@@ -225,7 +229,7 @@ namespace MelvoVik.Excel2007.Action
             }
             catch (InvalidIndexException)
             {
-                throw new CheckErrorException(string.Format("'{0}' 차트가 존재하지 않습니다.", param["Worksheet"]));
+                throw new CheckErrorException(string.Format("'{0}' 차트가 존재하지 않습니다.", param.GetParameter("Worksheet")));
             }
         }
         public bool Check(Excel _instance, string _json_in_param, string _json_in_data, string _json_in_answer, out string _json_out_result)
@@ -450,6 +454,8 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
+                    if (ws == null && index == null)
+                        throw new InvalidIndexException(null);
                     chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
@@ -459,7 +465,7 @@ namespace MelvoVik.Excel2007.Action
             }
             catch (InvalidIndexException)
             {
-                throw new CheckErrorException(string.Format("'{0}' 차트가 존재하지 않습니다.", param["Worksheet"]));
+                throw new CheckErrorException(string.Format("'{0}' 차트가 존재하지 않습니다.", param.GetParameter("Worksheet")));
             }
         }
 
