@@ -150,16 +150,16 @@ namespace MelvoVik.PPT2007
 
                 return Common.GetCOMProperty(delegate()
                 {
-                    // A null Address means the link points inside the presentation, so the target
+                    // An empty Address means the link points inside the presentation, so the target
                     // is read from SubAddress as comma-separated parts.
                     string s = Reference.Address;
-                    if (s == null)
+                    if (string.IsNullOrEmpty(s))
                     {
                         var split = Reference.SubAddress.Split(new char[] { ',' });
                         switch (split[0])
                         {
                             // A first part of "-1" marks a relative jump, named by the third part.
-                            // An unrecognised name leaves s null.
+                            // An unrecognised name leaves s as it is.
                             case "-1":
                                 switch (split[2])
                                 {
