@@ -51,8 +51,7 @@ namespace MelvoVik.PPT2007
         /// with them by position; this assumes Values and XValues hold at least as many entries as
         /// Points() returns. On failure an empty array is returned.
         /// </summary>
-        public DataPoint[] DataPoints => Reference == null ? (DataPoint[])(
-            from DataPoint dp in GetProperty("DataPoints") as Array select dp).ToArray() :  OfficeInterop.Common.GetCOMProperty(() =>
+        public DataPoint[] DataPoints => Reference == null ? (GetProperty("DataPoints") as Array)?.Cast<DataPoint>().ToArray() :  OfficeInterop.Common.GetCOMProperty(() =>
          {
              var dps = new List<DataPoint>();
              int index = 0;
