@@ -78,6 +78,12 @@ namespace Tests.Excel
             Assert.True(Check(filled(white), filled(white), Equal("Interior"), out list));
             Assert.False(Check(filled(white), filled(red), Equal("Interior"), out list));
             Assert.Contains("색 2", list);
+
+            // An answer font with no single name (mixed fonts) is reported, not thrown on.
+            Func<object[], Cell> font = _pairs => Stored<Cell>("Font", Stored<Font>(_pairs));
+            var size = Stored<MelvoVik.OfficeInterop.FontSize>("Sizes", new[] { 11.0 });
+            Assert.False(Check(font(new object[] { "Size", size }), font(new object[] { "Name", Stored<MelvoVik.OfficeInterop.FontName>("Names", new[] { "맑은 고딕" }), "Size", size }), Equal("Font"), out list));
+            Assert.Contains("맑은 고딕", list);
         }
 
         [Fact]
