@@ -68,7 +68,8 @@ namespace MelvoVik.PPT2007
           // strings, so both sides must use the same Korean wording.
           if (Name != null) l.Add(Name.Check(_op, cf.Name));
           else if (cf.Name != null) l.AddError("글꼴", "없음", cf.Name.Names, "정답과 다릅니다.");
-          l.Add(Size.Check(_op, cf.Size));
+          if (Size != null) l.Add(Size.Check(_op, cf.Size));
+          else if (cf.Size != null) l.AddError("크기", "없음", cf.Size.Sizes, "정답과 다릅니다.");
           if (FontStyle != cf.FontStyle) l.Add("스타일", FontStyle, cf.FontStyle, "정답과 다릅니다.");
           if (Underline != cf.Underline) l.Add("밑줄", Underline, cf.Underline, "정답과 다릅니다.");
           break;

@@ -123,8 +123,10 @@ namespace MelvoVik.PPT2007
 
                         // Name and Size delegate to their own Check, so multi-name and multi-size
                         // lists are compared by those types.
-                        _result.Add(this.Name.Check(_op, _subjectValue.Name));
-                        _result.Add(this.Size.Check(_op, _subjectValue.Size));
+                        if (this.Name != null) _result.Add(this.Name.Check(_op, _subjectValue.Name));
+                        else if (_subjectValue.Name != null) _result.AddError("글꼴", "없음", _subjectValue.Name.Names, "정답과 다릅니다.");
+                        if (this.Size != null) _result.Add(this.Size.Check(_op, _subjectValue.Size));
+                        else if (_subjectValue.Size != null) _result.AddError("크기", "없음", _subjectValue.Size.Sizes, "정답과 다릅니다.");
 
                         // Style is compared by its display string, so a null Bold and a false Bold
                         // count as the same.

@@ -140,8 +140,10 @@ namespace MelvoVik.OfficeInterop
 
                         // Name and Size do their own comparison and return their own entries,
                         // which are merged into this list.
-                        r.Add(Name.Check(_op, answer.Name));
-                        r.Add(Size.Check(_op, answer.Size));
+                        if (Name != null) r.Add(Name.Check(_op, answer.Name));
+                        else if (answer.Name != null) r.AddError("글꼴", "없음", answer.Name.Names, "정답과 다릅니다.");
+                        if (Size != null) r.Add(Size.Check(_op, answer.Size));
+                        else if (answer.Size != null) r.AddError("크기", "없음", answer.Size.Sizes, "정답과 다릅니다.");
 
                         // FontStyle is the combined Korean label built from Bold and Italic.
                         // Comparing the labels means bold plus italic is reported once as a style
