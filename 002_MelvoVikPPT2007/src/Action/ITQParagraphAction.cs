@@ -73,8 +73,9 @@ namespace MelvoVik.PPT2007.Action
 			{
 				try
 				{
-					// Substring(6) skips the six letters of "layout"; a non-numeric or missing
-					// slide falls through the empty catch to the error below.
+					// Substring(6) skips the six letters of "layout"; a missing slide propagates
+					// as InvalidIndexException, and a non-numeric one falls through the empty
+					// catch to the error below.
 					int slideIndex = Convert.ToInt32(strSlideIndex.Substring(6));
 					Slide slide = _instance.GetSlide(slideIndex);
 					if (slide == null)
@@ -85,6 +86,7 @@ namespace MelvoVik.PPT2007.Action
 					_name = string.Format("{0} 레이아웃", layout.Name);
 					return layout;
 				}
+				catch (MelvoVik.OfficeInterop.InvalidIndexException) { throw; }
 				catch { }
 			}
 
