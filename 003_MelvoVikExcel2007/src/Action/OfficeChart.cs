@@ -542,7 +542,7 @@ namespace MelvoVik.Excel2007.Action
                     else
                     {
                         // With no Element filter every student point must exist in the answer
-                        // file. Extra points in the answer file are never reported.
+                        // file, and answer points missing from the student's series are reported.
                         foreach (var target in points)
                         {
                             DataPoint dataPoint = pointList.Find(_item => _item.CategoryName == target.CategoryName);
@@ -555,6 +555,15 @@ namespace MelvoVik.Excel2007.Action
                             result &= match;
                             if (child.HasData)
                                 listItem.AddChild(child);
+                        }
+
+                        foreach (var dataPoint in pointList)
+                        {
+                            if (!points.Any(_point => _point.CategoryName == dataPoint.CategoryName))
+                            {
+                                listItem.Add(string.Format("'{0}' 계열의 '{1}' 항목", dataPoint.SeriesName, dataPoint.CategoryName), dataPoint.Value, null, "데이터가 존재하지 않습니다.");
+                                result = false;
+                            }
                         }
                     }
 
