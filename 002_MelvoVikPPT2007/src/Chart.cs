@@ -372,9 +372,9 @@ namespace MelvoVik.PPT2007
 				{
 					object obj = thisPropertyInfo.GetValue(sh, null);
 
-					string item = obj as string;
-					// Shapes whose property value is null or not a string are skipped and never
-					// match, whatever the conditions are.
+					string item = obj == null ? null : Convert.ToString(obj, System.Globalization.CultureInfo.InvariantCulture);
+					// Values are compared as text. Shapes whose property value is null are skipped
+					// and never match, whatever the conditions are.
 					if (null == item) continue;
 
 					if (FindCondition.IsCorrect(item, conditions)) shapes.Add(sh);

@@ -116,9 +116,10 @@ namespace MelvoVik.PPT2007
                 if ( _method_reflection == null )return _shapes;
                 FindCondition[] _findCondition = FindCondition.CreateFrom( _value );
                 foreach ( Shape _shape in Shapes ) {
-                    // Properties that are not strings, or are null for a shape, make that shape
-                    // drop out of the filter.
-                    string _get_value = _method_reflection.GetValue( _shape, null ) as string;
+                    // Values are compared as text; a property that is null for a shape makes that
+                    // shape drop out of the filter.
+                    object _object = _method_reflection.GetValue( _shape, null );
+                    string _get_value = _object == null ? null : Convert.ToString( _object, System.Globalization.CultureInfo.InvariantCulture );
                     if ( _get_value == null )continue;
                     if ( FindCondition.IsCorrect( _get_value, _findCondition ) )
                         _shapes.Add( _shape );

@@ -155,9 +155,10 @@ namespace MelvoVik.PPT2007
 
                 foreach (var item in this.Shapes)
                 {
-                    // Only string-valued properties take part. A non-string or null value means
-                    // the shape is skipped, never matched.
-                    string value = prop.GetValue(item, null) as string;
+                    // Values are compared as text. A null value means the shape is skipped, never
+                    // matched.
+                    object obj = prop.GetValue(item, null);
+                    string value = obj == null ? null : Convert.ToString(obj, System.Globalization.CultureInfo.InvariantCulture);
                     if (value == null) continue;
 
                     if (FindCondition.IsCorrect(value, conditions)) match.Add(item);
