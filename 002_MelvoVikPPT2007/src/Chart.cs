@@ -281,9 +281,8 @@ namespace MelvoVik.PPT2007
 				{
 					var sers = new List<Series>();
 
-					// The stored value must be an Array of Series; when it is missing the "as"
-					// cast gives null and the foreach throws.
-					foreach (Series ser in GetProperty("Series") as Array)
+					// The stored value is an Array of Series; when it is missing the list is empty.
+					foreach (Series ser in GetProperty("Series") as Array ?? new Series[0])
 						sers.Add(ser);
 
 					return sers;

@@ -230,11 +230,10 @@ namespace MelvoVik.Excel2007
         {
             get
             {
-                // With no live chart, the stored "Series" value must be an Array of Series. If it
-                // is missing, the cast gives null and Cast throws instead of returning an empty
-                // list.
+                // With no live chart, the stored "Series" value is an Array of Series. If it is
+                // missing, the list is empty.
                 return this.Reference == null
-                    ? (this.GetProperty("Series") as Array).Cast<Series>().ToList()
+                    ? (this.GetProperty("Series") as Array ?? new Series[0]).Cast<Series>().ToList()
                     : OfficeInterop.Common.GetCOMProperty(() =>
                     {
                         List<Series> s = new List<Series>();
