@@ -108,6 +108,20 @@ namespace Tests.PPT2007
         }
 
         [Fact]
+        public void FormatsWithoutNameOrColourAreComparedWithoutFailing()
+        {
+            var size = new MelvoVik.OfficeInterop.FontSize(11);
+            var mixed = From<Font>(new { Size = size, FontStyle = "보통", Underline = "없음" });
+            Assert.False(mixed.Check(CheckOperation.Equal, mixed).HasResult);
+            Assert.Equal(new[] { "글꼴" }, mixed.Check(CheckOperation.Equal, From<Font>(new { Name = new MelvoVik.OfficeInterop.FontName("굴림"), Size = size, FontStyle = "보통", Underline = "없음" })).Results.Select(r => r.Name));
+
+            var picture = From<PictureFormat>(new { Brightness = 0.5f });
+            Assert.False(picture.Check(CheckOperation.Equal, picture).HasResult);
+            var plain = From<ThreeDFormat>(new { MaterialPreset = "무광택" });
+            Assert.False(plain.Check(CheckOperation.Equal, plain).HasResult);
+        }
+
+        [Fact]
         public void TableCellsPairByAddressAndTableShape()
         {
             // TableAction reads the stored cells back as a list and pairs them by address.
