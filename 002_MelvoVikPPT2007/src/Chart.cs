@@ -281,9 +281,8 @@ namespace MelvoVik.PPT2007
 				{
 					var sers = new List<Series>();
 
-					// The stored value must be an Array of Series; when it is missing the "as"
-					// cast gives null and the foreach throws.
-					foreach (Series ser in GetProperty("Series") as Array)
+					// The stored value is an Array of Series; when it is missing the list is empty.
+					foreach (Series ser in GetProperty("Series") as Array ?? new Series[0])
 						sers.Add(ser);
 
 					return sers;
@@ -372,9 +371,9 @@ namespace MelvoVik.PPT2007
 				{
 					object obj = thisPropertyInfo.GetValue(sh, null);
 
-					string item = obj as string;
-					// Shapes whose property value is null or not a string are skipped and never
-					// match, whatever the conditions are.
+					string item = obj == null ? null : Convert.ToString(obj, System.Globalization.CultureInfo.InvariantCulture);
+					// Values are compared as text. Shapes whose property value is null are skipped
+					// and never match, whatever the conditions are.
 					if (null == item) continue;
 
 					if (FindCondition.IsCorrect(item, conditions)) shapes.Add(sh);

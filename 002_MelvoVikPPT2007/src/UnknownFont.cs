@@ -123,8 +123,10 @@ namespace MelvoVik.PPT2007
 
                         // Name and Size delegate to their own Check, so multi-name and multi-size
                         // lists are compared by those types.
-                        _result.Add(this.Name.Check(_op, _subjectValue.Name));
-                        _result.Add(this.Size.Check(_op, _subjectValue.Size));
+                        if (this.Name != null) _result.Add(this.Name.Check(_op, _subjectValue.Name));
+                        else if (_subjectValue.Name != null) _result.AddError("글꼴", "없음", _subjectValue.Name.Names, "정답과 다릅니다.");
+                        if (this.Size != null) _result.Add(this.Size.Check(_op, _subjectValue.Size));
+                        else if (_subjectValue.Size != null) _result.AddError("크기", "없음", _subjectValue.Size.Sizes, "정답과 다릅니다.");
 
                         // Style is compared by its display string, so a null Bold and a false Bold
                         // count as the same.
@@ -184,8 +186,8 @@ namespace MelvoVik.PPT2007
                 });
 
                 // 이 값이 null 이면 상위 개체로 가서 글꼴 이름을 반환합니다.
-                if (_result != null && TextFrame == null)
-                    return new FontName(_result);
+                if (TextFrame == null)
+                    return _result == null ? null : new FontName(_result);
 
                 // Example: the run has "Arial" and the parent has ["Gulim"]; the result is
                 // ["Arial", "Gulim"]. If the parent's first name is "Arial", the parent list is
@@ -229,7 +231,7 @@ namespace MelvoVik.PPT2007
                 });
 
                 // 이 값이 null 이면 상위 개체로 가서 글꼴 크기를 반환합니다.
-                if (_result != null && TextFrame == null)
+                if (TextFrame == null)
                     return _result;
 
                 dynamic _prev = TextFrame.Size;
