@@ -85,7 +85,7 @@ namespace MelvoVik.Excel2007
     public partial class HiLoLines : ChartElement
     {
         public HiLoLines() : base() { }
-        internal HiLoLines(_Excel.HiLoLines _dropLines) : base(_dropLines) { }
+        internal HiLoLines(_Excel.HiLoLines _hiLoLines) : base(_hiLoLines) { }
         override public void Deserialized()
         {
         }

@@ -273,7 +273,7 @@ namespace MelvoVik.Excel2007 {
 					string _info = Reference.TextureType == MsoTextureType.msoTexturePreset ? PresetTexture : TextureName;
 					// Offset, scale and alignment only matter when tiled, so untiled textures
 					// compare on type and name alone.
-					if (TextureTile) return new TextureInfo(Type, _info, TextureOffsetX, TextureOffsetY, TextureHorizontalScale, TextureVerticalScale, TextureAlignmnet);
+					if (TextureTile) return new TextureInfo(Type, _info, TextureOffsetX, TextureOffsetY, TextureHorizontalScale, TextureVerticalScale, TextureAlignment);
 					else return new TextureInfo(Type, _info);
 				} else return GetProperty("Texture") as TextureInfo;
 			}
@@ -350,7 +350,7 @@ namespace MelvoVik.Excel2007 {
 				return null;
 			}
 		}
-		private string TextureAlignmnet {
+		private string TextureAlignment {
 			get {
 				switch (Reference.TextureAlignment) {
 				case Microsoft.Office.Core.MsoTextureAlignment.msoTextureTopLeft:

@@ -92,7 +92,7 @@ namespace MelvoVik.Excel2007
             MSExcel.Range appliesTo = obj.AppliesTo;
             // Cell count of the applied range is the base for percent ranks.
             // For a 20-cell range at 10%, Ceiling(10 * 0.01 * 20) = 2, so RANK must be 2 or less.
-            Int32 beforeHandle = appliesTo.Cells.Count;
+            Int32 cellCount = appliesTo.Cells.Count;
             // Both addresses are taken in A1 style because the formula text is built with A1
             // references and evaluated on the worksheet.
             String targetAddress = _target.get_Address(System.Type.Missing, System.Type.Missing, MSExcel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing);
@@ -105,13 +105,13 @@ namespace MelvoVik.Excel2007
                     if (!obj.Percent)
                         formula = String.Format("= RANK({0}, {1}) <= {2}", targetAddress, appliesToAddress, obj.Rank);
                     else
-                        formula = String.Format("= RANK({0}, {1}) <= {2}", targetAddress, appliesToAddress, Math.Ceiling(obj.Rank * 0.01 * beforeHandle));
+                        formula = String.Format("= RANK({0}, {1}) <= {2}", targetAddress, appliesToAddress, Math.Ceiling(obj.Rank * 0.01 * cellCount));
                     break;
                 case MSExcel.XlTopBottom.xlTop10Bottom:
                     if (!obj.Percent)
                         formula = String.Format("= RANK({0}, {1}, TRUE) <= {2}", targetAddress, appliesToAddress, obj.Rank);
                     else
-                        formula = String.Format("= RANK({0}, {1}, TRUE) <= {2}", targetAddress, appliesToAddress, Math.Ceiling(obj.Rank * 0.01 * beforeHandle));
+                        formula = String.Format("= RANK({0}, {1}, TRUE) <= {2}", targetAddress, appliesToAddress, Math.Ceiling(obj.Rank * 0.01 * cellCount));
                     break;
             }
             // A TopBottom value other than top or bottom leaves no formula, and the cell is then

@@ -195,14 +195,14 @@ namespace MelvoVik.PPT2007
                         case MsoGradientColorType.msoGradientMultiColor:
                             // The array is sized from Count before enumerating, so the stops are
                             // listed in the order the collection returns them.
-                            string[] tSTM = new string[Reference.GradientStops.Count];
+                            string[] stops = new string[Reference.GradientStops.Count];
                             int i = 0;
                             foreach (GradientStop stop in Reference.GradientStops)
                             {
-                                tSTM[i] = GetGradientStop(stop);
+                                stops[i] = GetGradientStop(stop);
                                 i++;
                             }
-                            return new GradientInfo(tSTM, GradientStyle);
+                            return new GradientInfo(stops, GradientStyle);
                         // Preset gradients are described by their preset name instead of by their
                         // stops.
                         case MsoGradientColorType.msoGradientPresetColors:
@@ -342,7 +342,7 @@ namespace MelvoVik.PPT2007
                     var pTexture = Reference.TextureType == Microsoft.Office.Core.MsoTextureType.msoTexturePreset ? PresetTexture : TextureName;
                     // Offset, scale and alignment are recorded only for tiled fills. Untiled fills
                     // store just the kind and the name.
-                    if (TextureTile) return new TextureInfo(this.Type, pTexture, TextureOffsetX, TextureOffsetY, TextureHorizontalScale, TextureVerticalScale, TextureAlignmnet);
+                    if (TextureTile) return new TextureInfo(this.Type, pTexture, TextureOffsetX, TextureOffsetY, TextureHorizontalScale, TextureVerticalScale, TextureAlignment);
                     else return new TextureInfo(this.Type, pTexture);
                 }
                 TextureInfo ti = GetProperty("Texture") as TextureInfo;
@@ -432,7 +432,7 @@ namespace MelvoVik.PPT2007
                 }
             }
         }
-        private string TextureAlignmnet
+        private string TextureAlignment
         {
             get
             {

@@ -11,7 +11,7 @@ namespace MelvoVik.PPT2007
     public class HiLoLines : ChartElement
     {
         public HiLoLines() {}
-        internal HiLoLines(object _dropLines) : base(_dropLines) {}
+        internal HiLoLines(object _hiLoLines) : base(_hiLoLines) {}
         /// <summary>
         /// Serialization 이후 호출 (Option)
         /// </summary>

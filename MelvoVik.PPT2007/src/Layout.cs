@@ -170,9 +170,9 @@ namespace MelvoVik.PPT2007
                 if ( _animation.Shape.Name == _shape.Name )
                     _animations.Add( new Animation( _iSequence, _animation ) );
             }
-            foreach ( Sequence _interacitveSequence in _timeLine.InteractiveSequences )
-                for ( int _iSequence = 1; _iSequence <= _interacitveSequence.Count; _iSequence++ ) {
-                    Effect _animation = _interacitveSequence[ _iSequence ];
+            foreach ( Sequence _interactiveSequence in _timeLine.InteractiveSequences )
+                for ( int _iSequence = 1; _iSequence <= _interactiveSequence.Count; _iSequence++ ) {
+                    Effect _animation = _interactiveSequence[ _iSequence ];
                     if ( _animation.Shape == null )continue;
                     if ( _animation.Shape.Name == _shape.Name )
                         _animations.Add( new Animation( _iSequence, _animation ) );

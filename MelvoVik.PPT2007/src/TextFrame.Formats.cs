@@ -5,7 +5,7 @@ namespace MelvoVik.PPT2007
         /// <summary>
         /// The font of the whole text range, wrapped by the shared Office font wrapper.
         /// </summary>
-        private object xt()
+        private object CreateFont()
         {
             return new OfficeInterop.Font(Reference.TextRange.Font);
         }
@@ -13,7 +13,7 @@ namespace MelvoVik.PPT2007
         /// <summary>
         /// The paragraph format of the whole text range, wrapped by the shared Office wrapper.
         /// </summary>
-        private object xu()
+        private object CreateParagraphFormat()
         {
             return new OfficeInterop.ParagraphFormat(Reference.TextRange.ParagraphFormat);
         }

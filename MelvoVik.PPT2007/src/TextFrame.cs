@@ -89,13 +89,13 @@ namespace MelvoVik.PPT2007
         [InputAttirbute]
         public string Text { get { return Reference == null ? GetProperty("Text") as string : Common.GetCOMProperty(() => Reference.TextRange.Text) as string; } }
         [CheckIgnore("Text", null)]
-        public OfficeInterop.IFont Font { get { return Reference == null ? GetProperty("Font") as OfficeInterop.IFont : Common.GetCOMProperty(xt) as OfficeInterop.IFont; } }
+        public OfficeInterop.IFont Font { get { return Reference == null ? GetProperty("Font") as OfficeInterop.IFont : Common.GetCOMProperty(CreateFont) as OfficeInterop.IFont; } }
 
         /// <summary>
         /// This getter always reads the stored value, even when Reference is set.
         /// </summary>
         public string ShapePreset { get { return GetProperty("ShapePreset") as string; } }
-        public OfficeInterop.IParagraphFormat ParagraphFormat { get { return Reference == null ? GetProperty("ParagraphFormat") as OfficeInterop.IParagraphFormat : Common.GetCOMProperty(xu) as OfficeInterop.IParagraphFormat; } }
+        public OfficeInterop.IParagraphFormat ParagraphFormat { get { return Reference == null ? GetProperty("ParagraphFormat") as OfficeInterop.IParagraphFormat : Common.GetCOMProperty(CreateParagraphFormat) as OfficeInterop.IParagraphFormat; } }
         public OfficeInterop.IThreeDFormat ThreeD { get { return Reference == null ? GetProperty("ThreeD") as OfficeInterop.IThreeDFormat : Common.GetCOMProperty(() => new ThreeDFormat(Reference.ThreeD)) as OfficeInterop.IThreeDFormat; } }
 
         public string WordArtFormat { get { return Reference == null ? GetProperty("WordArtFormat") as string : Common.GetCOMProperty(() => MelvoVik.OfficeInterop.TextFrame.GetWordArtStyle(Reference.WordArtFormat)) as string; } }

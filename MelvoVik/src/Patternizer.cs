@@ -231,9 +231,9 @@ namespace MelvoVik
         /// moves past optional tokens and past repeating ones that already matched. It returns true
         /// when the script fits the token left in outPatIndex.
         /// </summary>
-        internal static bool Match(string[] patterns, int[] patCount, int patIndex, Difference.EditScript.ScriptType type, int rindex, out int outPatIndex, out bool continous)
+        internal static bool Match(string[] patterns, int[] patCount, int patIndex, Difference.EditScript.ScriptType type, int rindex, out int outPatIndex, out bool continuous)
         {
-            continous = false;
+            continuous = false;
             outPatIndex = patIndex;
 
             while(patIndex < patterns.Length)
@@ -256,9 +256,9 @@ namespace MelvoVik
                 }
 
                 if(ptrn.EndsWith("-"))
-                    continous = true;
+                    continuous = true;
                 else
-                    continous = false;
+                    continuous = false;
 
                 var ptType = ptrnType == "I" ? Difference.EditScript.ScriptType.Insert : Difference.EditScript.ScriptType.Delete;
 
@@ -283,7 +283,7 @@ namespace MelvoVik
                     }
                 }
 
-                if(bNegate || (patCount[patIndex] > 0 && continous))
+                if(bNegate || (patCount[patIndex] > 0 && continuous))
                 {
                     ++patIndex;
                 }
@@ -361,9 +361,9 @@ namespace MelvoVik
         /// </summary>
         public MatchType Match(Difference.EditScript script, int rindex, string targetText, string sourceText)
         {
-            bool isContinous = false;
+            bool isContinuous = false;
 
-            if(Patternizer.Match(this.Pattern, this.PatternCount ,m_nPatternIndex, script.Type, rindex, out m_nPatternIndex, out isContinous))
+            if(Patternizer.Match(this.Pattern, this.PatternCount ,m_nPatternIndex, script.Type, rindex, out m_nPatternIndex, out isContinuous))
             {
                 switch(script.Type)
                 {
@@ -380,13 +380,13 @@ namespace MelvoVik
 
                 PatternAction(script.Index, targetText, sourceText);
 
-                if(isContinous == false) ++m_nPatternIndex;
+                if(isContinuous == false) ++m_nPatternIndex;
 
                 // Ends with Match when the pattern may stop here and IsCompleted agrees. A
                 // repeating last token can match and still take more repeats. Otherwise it returns
                 // Matchable while more scripts are needed, or Nomatch.
                 if(m_nPatternIndex == this.Pattern.Length) return IsCompleted() ? Match() : MatchType.Nomatch;
-                else if(isContinous && m_nPatternIndex + 1 == this.Pattern.Length) return IsCompleted() ? Match() : MatchType.Matchable;
+                else if(isContinuous && m_nPatternIndex + 1 == this.Pattern.Length) return IsCompleted() ? Match() : MatchType.Matchable;
                 else if(this.Pattern[m_nPatternIndex].StartsWith("!") && m_nPatternIndex + 1 == this.Pattern.Length) return IsCompleted() ? Match() : MatchType.Nomatch;
                 else return MatchType.Matchable;
             }

@@ -53,13 +53,13 @@ namespace MelvoVik.Excel2007.Action
                 // a dictionary keyed by Korean area names, and Check reads back those exact keys.
                 if (props.Length == 0)
                 {
-                    Dictionary<string, List<PivotField>> fiedls = new Dictionary<string, List<PivotField>>();
-                    fiedls.Add("보고서 필터", new List<PivotField>(pivot.PageFields));
-                    fiedls.Add("행", new List<PivotField>(pivot.RowFields));
-                    fiedls.Add("열", new List<PivotField>(pivot.ColumnFields));
-                    fiedls.Add("값", new List<PivotField>(pivot.DataFields));
-                    fiedls.Add("계산", new List<PivotField>(pivot.CalculatedFields));
-                    return JsonConvert.SerializeObject(fiedls);
+                    Dictionary<string, List<PivotField>> fields = new Dictionary<string, List<PivotField>>();
+                    fields.Add("보고서 필터", new List<PivotField>(pivot.PageFields));
+                    fields.Add("행", new List<PivotField>(pivot.RowFields));
+                    fields.Add("열", new List<PivotField>(pivot.ColumnFields));
+                    fields.Add("값", new List<PivotField>(pivot.DataFields));
+                    fields.Add("계산", new List<PivotField>(pivot.CalculatedFields));
+                    return JsonConvert.SerializeObject(fields);
                 }
                 return pivot.Serialize(props);
             }

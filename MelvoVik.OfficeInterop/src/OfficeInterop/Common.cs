@@ -70,11 +70,11 @@ namespace MelvoVik.OfficeInterop
             // At 96 pixels per inch, 96 px gives 2.54 cm; the result is rounded to two decimals.
             return Math.Round(_value * (2.54 / 96), 2);
         }
-        public static object[] Pluck<Object>(this IEnumerable<Object> source, string propName)
+        public static object[] Pluck<T>(this IEnumerable<T> source, string propName)
         {
             // The property is looked up on the declared element type, so an unknown name makes
             // info null and the Select throws.
-            var info = typeof(Object).GetProperty(propName);
+            var info = typeof(T).GetProperty(propName);
             return source.Select(x => info.GetValue(x, null)).ToArray();
         }
         //================================================================================

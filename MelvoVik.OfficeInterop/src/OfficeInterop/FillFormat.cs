@@ -369,7 +369,7 @@ namespace MelvoVik.OfficeInterop
                 string _texture = (Reference.TextureType == Office.MsoTextureType.msoTexturePreset ? PresetTexture : TextureName);
                 //타일 처리
                 if (TextureTile)
-                    return new TextureInfo(Type, _texture, TextureOffsetX, TextureOffsetY, TextureHorizontalScale, TextureVerticalScale, TextureAlignmnet);
+                    return new TextureInfo(Type, _texture, TextureOffsetX, TextureOffsetY, TextureHorizontalScale, TextureVerticalScale, TextureAlignment);
                 return new TextureInfo(Type, _texture);
             }
         }
@@ -462,7 +462,7 @@ namespace MelvoVik.OfficeInterop
         /// Microsoft.Office.Core.MsoTextureAlignment 열거형을 문자열로 출력합니다.
         /// <seealso cref="Microsoft.Office.Core.MsoTextureAlignment"/>
         /// </summary>
-        private string TextureAlignmnet
+        private string TextureAlignment
         {
             get
             {

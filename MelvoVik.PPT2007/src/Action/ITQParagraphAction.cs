@@ -258,7 +258,7 @@ namespace MelvoVik.PPT2007.Action
                 }
 
                 CheckList check_result = new CheckList();
-                bool resultt = true;
+                bool passed = true;
 				// Check
 				var answerBlocks = JsonConvert.DeserializeObject<List<ParaBlock>>(_json_in_answer);
                 ParaBlock AnsBlock = null;
@@ -319,7 +319,7 @@ namespace MelvoVik.PPT2007.Action
                             if (i == 0)
                             {
                                 check_result.Add(name2, null, null, "비교 할 수 있는 내용이 없습니다.", false);
-                                resultt = false;
+                                passed = false;
                             }
                             break;
                         }
@@ -331,7 +331,7 @@ namespace MelvoVik.PPT2007.Action
                         //같은 순서의 문단 비교
                         CheckList tmp = null;
                         bool bResult = BaseAction.Check(string.Format("{0}번 문단", i + 1), ansp, myparap, data, ref tmp);
-                        resultt &= bResult;
+                        passed &= bResult;
 
                         if (tmp.HasResult)
                         {
@@ -351,13 +351,13 @@ namespace MelvoVik.PPT2007.Action
                     if (source != dest)
                     {
                         check_result = Difference.Diff(source, dest, false);
-                        resultt = false;
+                        passed = false;
                     }
                 }
 
                 if (check_result.HasData)
                     _json_out_result = JsonConvert.SerializeObject(check_result, Formatting.Indented);
-                return resultt;
+                return passed;
 			}
             catch (MelvoVik.OfficeInterop.InvalidIndexException e)
 			{

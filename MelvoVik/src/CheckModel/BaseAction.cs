@@ -191,8 +191,8 @@ namespace MelvoVik.CheckModel
                                 // The element is asked with itself as the source, so Source and
                                 // Target in its records are swapped back to match the caller's
                                 // view.
-                                var elment = _target as ICheckElement;
-                                var inverse = elment.Check(operation, null);
+                                var element = _target as ICheckElement;
+                                var inverse = element.Check(operation, null);
                                 if (inverse.HasResult)
                                 {
                                     foreach (var item in inverse.Results)
