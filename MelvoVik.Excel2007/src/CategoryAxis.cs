@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Excel;
-using Office = Microsoft.Office.Interop.Excel;
+using _Excel = Microsoft.Office.Interop.Excel;
 using MelvoVik.OfficeInterop;
 
 namespace MelvoVik.Excel2007
@@ -28,7 +28,7 @@ namespace MelvoVik.Excel2007
             : base()
         {
         }
-        internal CategoryAxis(Office.Axis _axis)
+        internal CategoryAxis(_Excel.Axis _axis)
             : base(_axis)
         {
         }
@@ -72,7 +72,7 @@ namespace MelvoVik.Excel2007
                 // callers get when the read fails. Here that is null.
                 return Common.GetCOMProperty(new Common.ReturnCodeBlock(() =>
                 {
-                    var data = base.Reference as Office.Axis;
+                    var data = base.Reference as _Excel.Axis;
                     return data.TickMarkSpacing.ToString();
                 }), null);
             }
@@ -87,7 +87,7 @@ namespace MelvoVik.Excel2007
 
                 return Common.GetCOMProperty(new Common.ReturnCodeBlock(() =>
                 {
-                    var data = base.Reference as Office.Axis;
+                    var data = base.Reference as _Excel.Axis;
                     // When Excel picks the label spacing, "자동" is shown instead of the number the
                     // COM property would report.
                     if (data.TickLabelSpacingIsAuto)
@@ -107,7 +107,7 @@ namespace MelvoVik.Excel2007
 
                 return Common.GetCOMProperty(new Common.ReturnCodeBlock(() =>
                 {
-                    var data = base.Reference as Office.Axis;
+                    var data = base.Reference as _Excel.Axis;
                     // With no TickLabels object the axis is treated as single-level, not as a
                     // failed read.
                     if (data.TickLabels == null)
@@ -127,7 +127,7 @@ namespace MelvoVik.Excel2007
 
                 return Common.GetCOMProperty(new Common.ReturnCodeBlock(() =>
                 {
-                    var data = base.Reference as Office.Axis;
+                    var data = base.Reference as _Excel.Axis;
                     return data.ReversePlotOrder;
                 }), false);
             }
@@ -160,7 +160,7 @@ namespace MelvoVik.Excel2007
 
                 return Common.GetCOMProperty(new Common.ReturnCodeBlock(() =>
                 {
-                    var data = base.Reference as Office.Axis;
+                    var data = base.Reference as _Excel.Axis;
 
                     // Any CategoryType outside the three known values yields null, the same result
                     // as a failed read.
@@ -188,7 +188,7 @@ namespace MelvoVik.Excel2007
 
                 return Common.GetCOMProperty(new Common.ReturnCodeBlock(() =>
                 {
-                    var data = base.Reference as Office.Axis;
+                    var data = base.Reference as _Excel.Axis;
 
                     switch (data.Crosses)
                     {
@@ -220,7 +220,7 @@ namespace MelvoVik.Excel2007
 
                 return Common.GetCOMProperty(new Common.ReturnCodeBlock(() =>
                 {
-                    var data = base.Reference as Office.Axis;
+                    var data = base.Reference as _Excel.Axis;
                     // AxisBetweenCategories true means the axis sits between tick marks, shown as
                     // "눈금 사이". False means it sits on the marks, shown as "눈금".
                     return data.AxisBetweenCategories ? "눈금 사이" : "눈금";

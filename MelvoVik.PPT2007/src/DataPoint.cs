@@ -7,8 +7,7 @@ using Newtonsoft.Json;
 using MelvoVik;
 using MelvoVik.PPT2007;
 using Microsoft.Office.Core;
-using Pp = Microsoft.Office.Interop.PowerPoint;
-using Fm = Microsoft.Office.Interop.Graph;
+using Graph = Microsoft.Office.Interop.Graph;
 
 namespace MelvoVik.PPT2007
 {
@@ -116,40 +115,40 @@ namespace MelvoVik.PPT2007
                     // The marker enum is compared as int. Any style not listed below yields null.
                     switch ((int)(refer.MarkerStyle))
                     {
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleAutomatic):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleAutomatic):
                             return "자동";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleNone):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleNone):
                             return "없음";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleSquare):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleSquare):
                             return "■";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleDiamond):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleDiamond):
                             return "◆";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleTriangle):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleTriangle):
                             return "▲";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleX):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleX):
                             return "×";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleStar):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleStar):
                             return "＊";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleDot):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleDot):
                             return "­-";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleDash):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleDash):
                             return "―";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleCircle):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleCircle):
                             return "●";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStylePlus):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStylePlus):
                             return "＋";
                         
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStylePicture):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStylePicture):
                             return "그림 파일";
                         
                         default:
@@ -174,16 +173,16 @@ namespace MelvoVik.PPT2007
                     // any unlisted style give null.
                     switch ((int)refer.MarkerStyle)
                     {
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleSquare):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleDiamond):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleTriangle):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleX):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleStar):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleDot):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleDash):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStyleCircle):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStylePlus):
-                        case (int)(Fm.XlMarkerStyle.xlMarkerStylePicture):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleSquare):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleDiamond):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleTriangle):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleX):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleStar):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleDot):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleDash):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStyleCircle):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStylePlus):
+                        case (int)(Graph.XlMarkerStyle.xlMarkerStylePicture):
                             return refer.MarkerSize.ToString();
 
                         default:
@@ -205,8 +204,8 @@ namespace MelvoVik.PPT2007
                     var refer = Reference;
                     // Automatic is tested before None, so an automatic colour index reports "자동"
                     // and never reaches the later checks.
-                    if ((int)refer.MarkerForegroundColorIndex == (int)Fm.XlColorIndex.xlColorIndexAutomatic) return "자동";
-                    if ((int)refer.MarkerForegroundColorIndex != (int)Fm.XlColorIndex.xlColorIndexNone) return null;
+                    if ((int)refer.MarkerForegroundColorIndex == (int)Graph.XlColorIndex.xlColorIndexAutomatic) return "자동";
+                    if ((int)refer.MarkerForegroundColorIndex != (int)Graph.XlColorIndex.xlColorIndexNone) return null;
 
                     return Color.DefaultColorName(refer.MarkerForegroundColor);
                 

@@ -1,5 +1,5 @@
 using System.Linq;
-using Reference = Microsoft.Office.Interop.PowerPoint;
+using Ppt = Microsoft.Office.Interop.PowerPoint;
 using RT = Microsoft.Office.Core;
 
 namespace MelvoVik.PPT2007
@@ -13,7 +13,7 @@ namespace MelvoVik.PPT2007
         /// <summary>
         /// 파워포인트 원본 HeaderFooter 개체
         /// </summary>
-        private Reference.HeadersFooters Reference = null;
+        private Ppt.HeadersFooters Reference = null;
 
         #region Constructor
 
@@ -26,7 +26,7 @@ namespace MelvoVik.PPT2007
         /// 파워포인트 원본 HeaderFooter 개체를 바탕으로 새로운 HeadersFooters 개체를 생성합니다.
         /// </summary>
         /// <param name="_headerfooter">파워포인트 원본 HeaderFooter 개체</param>
-        internal HeadersFooters(Reference.HeadersFooters _headerfooter)
+        internal HeadersFooters(Ppt.HeadersFooters _headerfooter)
         {
             // Null is rejected so a live wrapper never falls back to JSON values.
             if (_headerfooter == null) throw new System.ArgumentNullException("_headerfooter");

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Reference = Microsoft.Office.Interop.PowerPoint;
+using Ppt = Microsoft.Office.Interop.PowerPoint;
 using RT = Microsoft.Office.Core;
 
 namespace MelvoVik.PPT2007
@@ -16,7 +16,7 @@ namespace MelvoVik.PPT2007
         /// <summary>
         /// 파워포인트 원본 Master 개체
         /// </summary>
-        private Reference.Master Reference = null;
+        private Ppt.Master Reference = null;
 
         #region Constructor
 
@@ -29,7 +29,7 @@ namespace MelvoVik.PPT2007
         /// 파워포인트 원본 슬라이드 마스터를 바탕으로 새로운 Master 개체를 생성합니다.
         /// </summary>
         /// <param name="_master">파워포인트 원본 Master 개체</param>
-        internal Master(Reference.Master _master)
+        internal Master(Ppt.Master _master)
         {
             // A wrapper is either live (Reference set) or rebuilt from JSON (Reference null), and
             // every getter branches on that. Rejecting null here keeps a live wrapper from
@@ -216,11 +216,11 @@ namespace MelvoVik.PPT2007
         {
             List<Animation> animations = new List<Animation>();
 
-            Reference.TimeLine timeline = this.Reference.TimeLine;
+            Ppt.TimeLine timeline = this.Reference.TimeLine;
             // Effect collections are 1-based.
             for (int i = 1; i <= timeline.MainSequence.Count; i++)
             {
-                Reference.Effect eff = timeline.MainSequence[i];
+                Ppt.Effect eff = timeline.MainSequence[i];
                 // Effects with no shape are skipped.
                 if (eff.Shape == null) continue; // 바로 상위 목록 항목 처리 됨
 
@@ -230,11 +230,11 @@ namespace MelvoVik.PPT2007
 
             // The index passed to Animation is the position within its own sequence. Interactive
             // sequences restart at 1, so an index alone does not say which sequence it came from.
-            foreach (Reference.Sequence item in timeline.InteractiveSequences)
+            foreach (Ppt.Sequence item in timeline.InteractiveSequences)
             {
                 for (int i = 1; i <= item.Count; i++)
                 {
-                    Reference.Effect eff = item[i];
+                    Ppt.Effect eff = item[i];
                     if (eff.Shape == null) continue; // 바로 상위 목록 항목 처리 됨
 
                     if (eff.Shape.Name == _shape.Name) animations.Add(new Animation(i, eff));
@@ -335,7 +335,7 @@ namespace MelvoVik.PPT2007
                 // A JSON-backed master yields no shapes, since shapes are not serialized.
                 if (this.Reference == null) yield break;
 
-                foreach (Reference.Shape item in this.Reference.Shapes)
+                foreach (Ppt.Shape item in this.Reference.Shapes)
                 {
                     Shape shape = Shape.Create(this, item);
                     yield return shape;
@@ -360,7 +360,7 @@ namespace MelvoVik.PPT2007
                 if (this.Reference == null) yield break;
 
                 // Each enumeration creates new Layout wrappers over the live custom layouts.
-                foreach (Reference.CustomLayout layout in this.Reference.CustomLayouts)
+                foreach (Ppt.CustomLayout layout in this.Reference.CustomLayouts)
                 {
                     yield return new Layout(layout);
                 }

@@ -1,10 +1,9 @@
-using JsonNET = Newtonsoft.Json;
 using MelvoVik;
 using MelvoVik.OfficeInterop;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Office = Microsoft.Office.Interop.PowerPoint;
+using Ppt = Microsoft.Office.Interop.PowerPoint;
 
 namespace MelvoVik.PPT2007
 {
@@ -17,7 +16,7 @@ namespace MelvoVik.PPT2007
 	public class PictureFormat : Jsonable, IDisposable, CheckModel.ICheckElement, CheckModel.IPropertyProvider
 	{
 		#region Reference
-		Office.PictureFormat Reference = null;
+		Ppt.PictureFormat Reference = null;
 		#endregion
 		#region 생성자
 		/// <summary>
@@ -30,7 +29,7 @@ namespace MelvoVik.PPT2007
 		/// Microsoft.Office.Interop.PowerPoint.PictureFormat 개체로 PictureFormat 클래스의 새 인스턴스를 초기화합니다.
 		/// </summary>
 		/// <param name="_picture">이 클래스 내에서 Microsoft.Office.Interop.PowerPoint.PictureFormat 개체를 대신할 Microsoft.Office.Interop.PowerPoint.PictureFormat 개체입니다.</param>
-		public PictureFormat(Office.PictureFormat _picture)
+		public PictureFormat(Ppt.PictureFormat _picture)
 		{
 			if (_picture == null) throw new System.ArgumentNullException("_picture");
 			Reference = _picture;

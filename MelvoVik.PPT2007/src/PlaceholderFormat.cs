@@ -1,9 +1,8 @@
-using JsonNET = Newtonsoft.Json;
 using MelvoVik;
 using MelvoVik.OfficeInterop;
 using System;
 using System.Collections.Generic;
-using Office = Microsoft.Office.Interop.PowerPoint;
+using Ppt = Microsoft.Office.Interop.PowerPoint;
 
 namespace MelvoVik.PPT2007
 {
@@ -16,7 +15,7 @@ namespace MelvoVik.PPT2007
 	public class PlaceholderFormat : Jsonable, IDisposable, CheckModel.ICheckElement, CheckModel.IPropertyProvider
 	{
 		#region Reference
-		Office.PlaceholderFormat Reference = null;
+		Ppt.PlaceholderFormat Reference = null;
 		#endregion
 		#region 생성자
 		/// <summary>
@@ -29,7 +28,7 @@ namespace MelvoVik.PPT2007
 		/// Microsoft.Office.Interop.PowerPoint.PlaceholderFormat 개체로 PlaceholderFormat 클래스의 새 인스턴스를 초기화합니다.
 		/// </summary>
 		/// <param name="_placeholder">이 클래스 내에서 Microsoft.Office.Interop.PowerPoint.PlaceholderFormat 개체를 대신할 Microsoft.Office.Interop.PowerPoint.PlaceholderFormat 개체입니다.</param>
-		public PlaceholderFormat(Office.PlaceholderFormat _placeholder)
+		public PlaceholderFormat(Ppt.PlaceholderFormat _placeholder)
 		{
 			// Rejecting null here keeps the JSON path reachable only through the parameterless
 			// constructor.
@@ -172,28 +171,28 @@ namespace MelvoVik.PPT2007
 		{
 			switch (_type)
 			{
-				case Office.PpPlaceholderType.ppPlaceholderTitle: return "제목";
-				case Office.PpPlaceholderType.ppPlaceholderSubtitle: return "부제목";
-				case Office.PpPlaceholderType.ppPlaceholderBody: return "텍스트";
-				case Office.PpPlaceholderType.ppPlaceholderObject: return "콘텐츠";
-				case Office.PpPlaceholderType.ppPlaceholderVerticalTitle: return "세로 제목";
-				case Office.PpPlaceholderType.ppPlaceholderVerticalBody: return "텍스트(세로)";
-				case Office.PpPlaceholderType.ppPlaceholderVerticalObject: return "콘텐츠(세로)";
-				case Office.PpPlaceholderType.ppPlaceholderDate: return "날짜";
-				case Office.PpPlaceholderType.ppPlaceholderHeader: return "머리글";
-				case Office.PpPlaceholderType.ppPlaceholderFooter: return "바닥글";
-				case Office.PpPlaceholderType.ppPlaceholderMediaClip: return "미디어 클립";
-				case Office.PpPlaceholderType.ppPlaceholderBitmap: return "비트맵";
-				case Office.PpPlaceholderType.ppPlaceholderTable: return "표";
-				case Office.PpPlaceholderType.ppPlaceholderChart: return "차트";
+				case Ppt.PpPlaceholderType.ppPlaceholderTitle: return "제목";
+				case Ppt.PpPlaceholderType.ppPlaceholderSubtitle: return "부제목";
+				case Ppt.PpPlaceholderType.ppPlaceholderBody: return "텍스트";
+				case Ppt.PpPlaceholderType.ppPlaceholderObject: return "콘텐츠";
+				case Ppt.PpPlaceholderType.ppPlaceholderVerticalTitle: return "세로 제목";
+				case Ppt.PpPlaceholderType.ppPlaceholderVerticalBody: return "텍스트(세로)";
+				case Ppt.PpPlaceholderType.ppPlaceholderVerticalObject: return "콘텐츠(세로)";
+				case Ppt.PpPlaceholderType.ppPlaceholderDate: return "날짜";
+				case Ppt.PpPlaceholderType.ppPlaceholderHeader: return "머리글";
+				case Ppt.PpPlaceholderType.ppPlaceholderFooter: return "바닥글";
+				case Ppt.PpPlaceholderType.ppPlaceholderMediaClip: return "미디어 클립";
+				case Ppt.PpPlaceholderType.ppPlaceholderBitmap: return "비트맵";
+				case Ppt.PpPlaceholderType.ppPlaceholderTable: return "표";
+				case Ppt.PpPlaceholderType.ppPlaceholderChart: return "차트";
 				// Org charts and charts both map to "차트", so the two kinds count as the same
 				// answer.
-				case Office.PpPlaceholderType.ppPlaceholderOrgChart: return "차트";
-				case Office.PpPlaceholderType.ppPlaceholderPicture: return "그림";
-				case Office.PpPlaceholderType.ppPlaceholderSlideNumber: return "슬라이드 번호";
-				case Office.PpPlaceholderType.ppPlaceholderCenterTitle: return "중앙 제목";
+				case Ppt.PpPlaceholderType.ppPlaceholderOrgChart: return "차트";
+				case Ppt.PpPlaceholderType.ppPlaceholderPicture: return "그림";
+				case Ppt.PpPlaceholderType.ppPlaceholderSlideNumber: return "슬라이드 번호";
+				case Ppt.PpPlaceholderType.ppPlaceholderCenterTitle: return "중앙 제목";
 				// A mixed type has no single name and maps to null, the same as a failed read.
-				case Office.PpPlaceholderType.ppPlaceholderMixed: return null;
+				case Ppt.PpPlaceholderType.ppPlaceholderMixed: return null;
 				// Unlisted values fall back to the enum member name, so the result is always a
 				// string except for Mixed.
 				default: return _type.ToString();

@@ -5,7 +5,6 @@ using Newtonsoft.Json.Linq;
 using MelvoVik.OfficeInterop;
 using System;
 using System.Collections.Generic;
-using PPT = Microsoft.Office.Interop.PowerPoint._Application;
 
 #if H4VERPLUGIN || FALFLEX2013
 using ROTPPT = System.Runtime.InteropServices.ComTypes;
