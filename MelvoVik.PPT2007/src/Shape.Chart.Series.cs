@@ -24,23 +24,23 @@ namespace MelvoVik.PPT2007
 
         public string MarkerStyle => Reference == null ? GetProperty(nameof(MarkerStyle)) as string : Common.GetCOMProperty(() =>
         {
-            // The cast to int is needed because the dynamic COM value is matched against integer
-            // constants. Any code not listed, including 4 and 6, falls through to null rather than
-            // throwing.
+            // The cast to int is needed because the dynamic COM value is matched against the
+            // MarkerStyleCode values. Any code not listed, including 4 and 6, falls through to null
+            // rather than throwing.
             switch ((int)Reference.MarkerStyle)
             {
-                case -4168: return "×";
-                case -4142: return "없음";
-                case -4118: return "\u00AD-";
-                case -4115: return "―";
-                case -4105: return "자동";
-                case 1: return "■";
-                case 2: return "◆";
-                case 3: return "▲";
-                case 5: return "＊";
-                case 8: return "●";
-                case 9: return "＋";
-                case -4147: return "그림 파일";
+                case (int)MarkerStyleCode.X: return "×";
+                case (int)MarkerStyleCode.None: return "없음";
+                case (int)MarkerStyleCode.Dot: return "\u00AD-";
+                case (int)MarkerStyleCode.Dash: return "―";
+                case (int)MarkerStyleCode.Automatic: return "자동";
+                case (int)MarkerStyleCode.Square: return "■";
+                case (int)MarkerStyleCode.Diamond: return "◆";
+                case (int)MarkerStyleCode.Triangle: return "▲";
+                case (int)MarkerStyleCode.Star: return "＊";
+                case (int)MarkerStyleCode.Circle: return "●";
+                case (int)MarkerStyleCode.Plus: return "＋";
+                case (int)MarkerStyleCode.Picture: return "그림 파일";
             }
 
             return null;
