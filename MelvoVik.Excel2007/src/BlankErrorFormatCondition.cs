@@ -100,7 +100,7 @@ namespace MelvoVik.Excel2007
                 // Formula1 is written relative to the applied range, so it is rebased to the
                 // target cell before evaluating. Any failure in conversion or evaluation counts as
                 // not matching.
-                String formula = Excel.ConvertFormula((String)obj.Formula1, obj.AppliesTo, _target);
+                String formula = Excel.ConvertFormula(obj.Formula1, obj.AppliesTo, _target);
                 return Convert.ToBoolean(_target.Worksheet.Evaluate(formula));
             }
             catch (Exception)

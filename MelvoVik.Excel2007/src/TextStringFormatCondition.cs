@@ -98,7 +98,7 @@ namespace MelvoVik.Excel2007
                 var _e1 = Excel.ConvertFormula(((Microsoft.Office.Interop.Excel.FormatCondition)Reference).Formula1, ((Microsoft.Office.Interop.Excel.FormatCondition)Reference).AppliesTo, _target);
                 // Evaluate can return an error value rather than a boolean; the conversion then
                 // throws and the catch below reports the rule as not met.
-                return (true == System.Convert.ToBoolean(_target.Worksheet.Evaluate(_e1)));
+                return System.Convert.ToBoolean(_target.Worksheet.Evaluate(_e1));
             }
             catch (System.Exception)
             {

@@ -109,7 +109,7 @@ namespace MelvoVik.Excel2007
                 var _e1 = Excel.ConvertFormula(((Microsoft.Office.Interop.Excel.FormatCondition)Reference).Formula1, ((Microsoft.Office.Interop.Excel.FormatCondition)Reference).AppliesTo, _target);
                 // A non-boolean or error result makes ToBoolean throw, which the catch turns into
                 // false rather than letting the exception escape.
-                return (true == System.Convert.ToBoolean(_target.Worksheet.Evaluate(_e1)));
+                return System.Convert.ToBoolean(_target.Worksheet.Evaluate(_e1));
             }
             catch (System.Exception)
             {

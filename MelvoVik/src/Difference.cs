@@ -349,7 +349,7 @@ namespace MelvoVik
         /// </summary>
         internal static bool IsEqualDefaultString(string _lhs, string _rhs)
         {
-            return (_lhs == _rhs) ? true : false;
+            return _lhs == _rhs;
         }
 
         /// <summary>
@@ -409,8 +409,8 @@ namespace MelvoVik
         public static MelvoVik.CheckModel.CheckList Diff(string _source, string _target, bool _removeSeperator = false)
         {
             string[] sep = new string[] { " ", "\t", "\r\n", "\n" };
-            string[] sourceTexts = _source.Split(_removeSeperator, " ", "\t", "\r\n", "\n");
-            string[] targetTexts = _target.Split(_removeSeperator, " ", "\t", "\r\n", "\n");
+            string[] sourceTexts = _source.Split(_removeSeperator, sep);
+            string[] targetTexts = _target.Split(_removeSeperator, sep);
             UInt32 memorySize;
 
             // The scripts come in descending index order, so the HTML is built from the end, with

@@ -212,7 +212,7 @@ namespace AboutBox
                 int windowHandle = (int)FindWindow(null, AppTitle);
                 // The running instance's window must handle this message value. The result is not
                 // used.
-                int m = SendMessage(windowHandle, ActivateMessage, 0, 0);
+                SendMessage(windowHandle, ActivateMessage, 0, 0);
                 return;
             }
             // The log is created before the try block, so the catch blocks can always write to it.

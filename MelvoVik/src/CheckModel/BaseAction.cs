@@ -318,8 +318,8 @@ namespace MelvoVik.CheckModel
                     // All integer types are widened to long, so an int answer can match a byte
                     // target. Convert.ToInt64 throws OverflowException for a ulong above
                     // long.MaxValue, and this method does not catch that exception.
-                    var source = (long)Convert.ToInt64(_source);
-                    var target = (long)Convert.ToInt64(_target);
+                    var source = Convert.ToInt64(_source);
+                    var target = Convert.ToInt64(_target);
 
                     if (source.Check(operation, target))
                     {
@@ -334,8 +334,8 @@ namespace MelvoVik.CheckModel
                         throw new InvalidCastException();
                     // float and decimal are compared as double, so the equality tolerance in the
                     // double helper applies to them too.
-                    var source = (double)Convert.ToDouble(_source);
-                    var target = (double)Convert.ToDouble(_target);
+                    var source = Convert.ToDouble(_source);
+                    var target = Convert.ToDouble(_target);
 
                     if (source.Check(operation, target))
                     {
