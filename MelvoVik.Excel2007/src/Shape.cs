@@ -101,18 +101,18 @@ namespace MelvoVik.Excel2007
         {
             // Restored groups rebuild Children from the saved GroupItems array; a missing array
             // leaves Children null so the shape counts as not a group.
-            System.Array registers = GetProperty("GroupItems") as System.Array;
+            System.Array groupItems = GetProperty("GroupItems") as System.Array;
 
-            if (registers == null)
+            if (groupItems == null)
                 return;
 
             Children = new List<OfficeInterop.IShape>();
 
-            foreach (object reg in registers)
+            foreach (object item in groupItems)
             {
                 // Entries that did not deserialize as Shape are skipped rather than failing the
                 // whole group.
-                Shape shape = reg as Shape;
+                Shape shape = item as Shape;
 
                 if (shape == null)
                     continue;

@@ -125,16 +125,16 @@ namespace MelvoVik.PPT2007
         /// <param name="_address"></param>
         public void Merge(string _address)
         {
-            //우선 a:b 구조에서 b의 주소부터 변경하고 나중에 a:b를 typeLine과 typeLink로 잘라주어 같은 줄에서만 변경 가능하도록.
+            //우선 a:b 구조에서 b의 주소부터 변경하고 나중에 a:b를 start와 end로 잘라주어 같은 줄에서만 변경 가능하도록.
             string[] arrAddress = Address.Split(new char[] { ':' });
-            string typeLine = arrAddress.Length == 2 ? arrAddress[0] : arrAddress[0];//:을 제거해주려고 위에 넣은 것.
-            string typeLink = arrAddress.Length == 2 ? arrAddress[1] : arrAddress[0];//없으면 Address가 자동 변경되어서 위에 넣어준 것.
+            string start = arrAddress.Length == 2 ? arrAddress[0] : arrAddress[0];//:을 제거해주려고 위에 넣은 것.
+            string end = arrAddress.Length == 2 ? arrAddress[1] : arrAddress[0];//없으면 Address가 자동 변경되어서 위에 넣어준 것.
 
             //셀의 주소를 하나로 연결
             Regex reg = new Regex(@"([a-zA-Z]+)([0-9]+)");
             // The regex splits the address into column letters and row digits, so "AB12" gives
             // "AB" and 12.
-            Match mt = reg.Match(typeLink);
+            Match mt = reg.Match(end);
             string ch = mt.Groups[1].Value;
             int num = Convert.ToInt32(mt.Groups[2].Value);
 
@@ -149,10 +149,10 @@ namespace MelvoVik.PPT2007
             else if (ch.CompareTo(chNew) > 0)
                 chNew = ch;
             // Row and column are widened separately, so "A1:A1" merged with "B3" becomes "A1:B3".
-            // The start part typeLine is kept.
+            // The start part is kept.
             numNew = Math.Max(num, numNew);
 
-            Address = typeLine + ":" + chNew + numNew;
+            Address = start + ":" + chNew + numNew;
         }
 
         internal static string MakeAddress(int _row, int _col)

@@ -102,15 +102,12 @@ namespace MelvoVik.PPT2007
             // 반환 결과입니다.
             CheckList _result = new CheckList("글꼴");
 
-            // 비교 명령입니다.
-            CheckOperation _subject = _op;
-
             // 비교 값입니다.
             IFont _subjectValue = _value as IFont;
 
             // Only CheckOperation.Equal is supported; any other operation throws
             // CheckErrorException.
-            switch (_subject)
+            switch (_op)
             {
                 case CheckOperation.Equal:
                     {
