@@ -277,20 +277,20 @@ namespace MelvoVik.Excel2007
 			// fetched again later.
 			foreach (var CondObj in Reference.Cells.FormatConditions) {
 				dynamic Conds = CondObj;
-				Microsoft.Office.Interop.Excel.Range Range = Conds.AppliesTo.Cells[1, 1];
-				bool IsEnumerable = false;
+				Microsoft.Office.Interop.Excel.Range firstCell = Conds.AppliesTo.Cells[1, 1];
+				bool found = false;
 				int Index;
 				// Index is left at the matching position by the break. If no priority matches,
-				// IsEnumerable stays false and the out-of-range Index is never stored.
-				for (Index = 1; Index <= Range.FormatConditions.Count; Index++) {
-					dynamic Cond = Range.FormatConditions[Index];
+				// found stays false and the out-of-range Index is never stored.
+				for (Index = 1; Index <= firstCell.FormatConditions.Count; Index++) {
+					dynamic Cond = firstCell.FormatConditions[Index];
 					if (Conds.Priority == Cond.Priority) {
-						IsEnumerable = true;
+						found = true;
 						break;
 					}
 				}
-				if (IsEnumerable) {
-					FormatConditionList.Add(new FormatConditionGetter(Range.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), Index));
+				if (found) {
+					FormatConditionList.Add(new FormatConditionGetter(firstCell.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing), Index));
 				}
 			}
 			foreach (FormatConditionGetter Getter in FormatConditionList) {
