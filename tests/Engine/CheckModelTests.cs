@@ -122,6 +122,7 @@ namespace Tests.Engine
             Assert.False(b1.IsCorrect);
             var list = CheckList.FromJSON(b1.Results.Single());
             Assert.Equal("y", list.AllItems.Single().Source);
+            Assert.Equal(list.AllItems.Single().Name, list.AllItems.Single().Name);
 
             // The data from pass one, saved and read back, stands for the answer document on a
             // second run.

@@ -134,12 +134,11 @@ namespace MelvoVik.CheckModel
     {
       get
       {
-        // Every enumeration prepends this list's Name to the stored item's Name. Enumerating twice
-        // prepends it twice.
+        // Each item is handed on as a copy whose Name starts with this list's Name, so the stored
+        // items stay as they are however often the list is enumerated.
         foreach ( CheckList.Item item in this.Results )
         {
-          item.Name = string.Concat( this.Name, " ", item.Name );
-          yield return item;
+          yield return new CheckList.Item( string.Concat( this.Name, " ", item.Name ), item.Source, item.Target, item.Reason, item.IsError, item.IsText );
         }
 
         foreach ( CheckList child in this.Children )
