@@ -72,6 +72,10 @@ namespace Tests.OfficeInterop
             Assert.Throws<CheckErrorException>(() => Solid(Red).Check(CheckOperation.Include, other));
             var gradient = Stored<FillFormat>("Type", FillFormat.TYPE_GRADIENT);
             Assert.False(gradient.Check(CheckOperation.Equal, gradient).HasResult);
+            var stops = Stored<FillFormat>("Type", FillFormat.TYPE_GRADIENT, "Gradient", new GradientInfo(new[] { "빨강 (위치: 0%)", "파랑 (위치: 100%)" }, "선형 아래쪽"));
+            Assert.False(stops.Check(CheckOperation.Equal, Jsonable.CreateFrom(JsonConvert.SerializeObject(stops))).HasResult);
+            var preset = Stored<FillFormat>("Type", FillFormat.TYPE_GRADIENT, "Gradient", new GradientInfo("무지개", "선형 위쪽"));
+            Assert.Equal(new[] { "그라데이션 색", "그라데이션 범위" }, stops.Check(CheckOperation.Equal, preset).Results.Select(r => r.Name));
         }
 
         [Fact]

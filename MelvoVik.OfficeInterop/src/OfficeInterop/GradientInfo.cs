@@ -49,13 +49,15 @@ namespace MelvoVik.OfficeInterop
             var other = _value as GradientInfo;
             switch (_op)
             {
-                // Only presence and type are compared; Color and From are not checked, so two
-                // different gradients still pass.
+                // After presence and type, the colours (a preset name or a list of stops) and the
+                // range are compared.
                 case CheckOperation.Equal:
                     if (_value == null)
                         return r.Add("그라데이션", "있음", "없음", "비교 대상이 없습니다.");
                     else if (other == null)
                         return r.Add("그라데이션", GetType().Name, _value.GetType().Name, "형식이 일치하지 않습니다.");
+                    r.Add(BaseAction.Check("그라데이션 색", _op, Color, other.Color));
+                    r.Add(BaseAction.Check("그라데이션 범위", _op, From, other.From));
                     break;
                 // NotEqual adds no result, so a gradient is never reported as too similar.
                 case CheckOperation.NotEqual:
