@@ -49,8 +49,8 @@ namespace MelvoVik.Excel2007
         public override void Deserialized() { }
 
         /// <summary>
-        /// In Equal mode this object is the answer and _value the user's shadow. In NotEqual mode any
-        /// value passes.
+        /// In Equal mode this object is the answer and _value the user's shadow. In NotEqual mode a
+        /// shadow that Equal finds no difference in fails.
         /// </summary>
         public CheckList Check(CheckOperation _op, object _value)
         {
@@ -86,6 +86,8 @@ namespace MelvoVik.Excel2007
                 if(_value == null) return CheckList.True;
 
                 if(shadow == null) return CheckList.True;
+
+                if(Check(CheckOperation.Equal, _value)) result.Add("미리 설정", Style, shadow.Style, "정답과 다르지 않습니다.");
 
                 break;
 

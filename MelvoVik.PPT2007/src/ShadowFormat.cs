@@ -120,12 +120,15 @@ namespace MelvoVik.PPT2007
                 case CheckModel.CheckOperation.NotEqual:
                     {
                         // For NotEqual, a missing or mismatched-type value counts as a pass rather
-                        // than an error.
+                        // than an error. A shadow that the Equal check finds no difference in fails.
                         if (_value == null)
                             return CheckModel.CheckList.True;
 
                         if (formatValue == null)
                             return CheckModel.CheckList.True;
+
+                        if (Check(CheckModel.CheckOperation.Equal, _value))
+                            info.Add("그림자 효과", Style, formatValue.Style, "정답과 다르지 않습니다.", false);
                     }
                     break;
 

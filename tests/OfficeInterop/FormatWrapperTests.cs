@@ -79,6 +79,16 @@ namespace Tests.OfficeInterop
         }
 
         [Fact]
+        public void ShadowNotEqualFailsOnlyOnTheSameShadow()
+        {
+            var outer = Stored<ShadowFormat>("Style", ShadowFormat.TYPE_OUTER);
+            Assert.Equal("정답과 다르지 않습니다.", outer.Check(CheckOperation.NotEqual, Stored<ShadowFormat>("Style", ShadowFormat.TYPE_OUTER)).Results.Single().Reason);
+            Assert.False(outer.Check(CheckOperation.NotEqual, Stored<ShadowFormat>("Style", ShadowFormat.TYPE_INNER)).HasResult);
+            Assert.True(Stored<MelvoVik.PPT2007.ShadowFormat>("Style", "안쪽").Check(CheckOperation.NotEqual, Stored<MelvoVik.PPT2007.ShadowFormat>("Style", "안쪽")).HasResult);
+            Assert.True(Stored<MelvoVik.Excel2007.ShadowFormat>("Style", "안쪽").Check(CheckOperation.NotEqual, Stored<MelvoVik.Excel2007.ShadowFormat>("Style", "안쪽")).HasResult);
+        }
+
+        [Fact]
         public void LineRules()
         {
             var thin = Stored<LineFormat>("Type", LineFormat.TYPE_SOLID_LINE, "SolidColor", new SolidColorInfo(Red, 0), "Weight", "1 pt");

@@ -127,10 +127,11 @@ namespace MelvoVik.OfficeInterop
                     break;
 
                 case CheckOperation.NotEqual :
-                    // NotEqual never compares any setting; it only returns true when there is
-                    // nothing comparable.
+                    // NotEqual passes when there is nothing comparable, and fails when the Equal
+                    // check finds no difference.
                     if ( _value == null    ) return CheckList.True;
                     if ( _value_to == null ) return CheckList.True;
+                    if ( this.Check( CheckOperation.Equal, _value ) ) _result.Add( "그림자 효과", this.Style, _value_to.Style, "정답과 다르지 않습니다.", false );
 
                     break;
 
