@@ -160,8 +160,8 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
-                    if (ws == null && index == null)
-                        throw new InvalidIndexException(null);
+                    if (ws == null)
+                        throw new InvalidIndexException(index);
                     chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
@@ -218,8 +218,8 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
-                    if (ws == null && index == null)
-                        throw new InvalidIndexException(null);
+                    if (ws == null)
+                        throw new InvalidIndexException(index);
                     chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
@@ -248,11 +248,11 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet worksheet = param.Worksheet;
-                    // Only when both the sheet and the index are absent is the reason given as "no
-                    // chart written" (null index). Otherwise the error keeps the index for the
-                    // message.
-                    if (worksheet == null && index == null)
-                        throw new InvalidIndexException(null);
+                    // A missing sheet counts as a missing chart. With no index the reason is given
+                    // as "no chart written" (null index); otherwise the error keeps the index for
+                    // the message.
+                    if (worksheet == null)
+                        throw new InvalidIndexException(index);
                     chart = worksheet.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
@@ -388,8 +388,8 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
-                    if (ws == null && index == null)
-                        throw new InvalidIndexException(null);
+                    if (ws == null)
+                        throw new InvalidIndexException(index);
                     chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
@@ -454,8 +454,8 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet ws = param.Worksheet;
-                    if (ws == null && index == null)
-                        throw new InvalidIndexException(null);
+                    if (ws == null)
+                        throw new InvalidIndexException(index);
                     chart = ws.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
@@ -488,8 +488,8 @@ namespace MelvoVik.Excel2007.Action
                 if (chart == null)
                 {
                     Worksheet worksheet = param.Worksheet;
-                    if (worksheet == null && index == null)
-                        throw new InvalidIndexException(null);
+                    if (worksheet == null)
+                        throw new InvalidIndexException(index);
                     chart = worksheet.GetCharts().FirstOrDefault();
                     if (chart == null)
                         throw new InvalidIndexException(index);
